@@ -1,0 +1,83 @@
+using UnityEngine;
+
+namespace TelriFen.Client
+{
+	
+/// <summary>
+/// Volume, sensitivity and tutorial settings kept in PlayerPrefs.
+/// </summary>
+public class UserSettings
+{
+	#region locals and ctors
+	private float musicfactor;
+	private float soundfactor;	
+	private float sensitivityfactor;
+	private bool tutEnabled;
+	
+	public UserSettings()
+	{
+		musicfactor = 1;
+		soundfactor = 1;
+		sensitivityfactor = 1;
+		tutEnabled = false;
+		IsDirty = false;
+	}
+	#endregion
+	
+	#region Public Properties
+	public bool Tutorials
+	{
+		get { return tutEnabled; }
+		set { tutEnabled = value; IsDirty = true; }
+	}
+	public float Music
+	{
+		get { return musicfactor; }
+		set { musicfactor = value; IsDirty = true; }
+	}
+	public float Sound
+	{
+		get { return soundfactor; }
+		set { soundfactor = value; IsDirty = true; }
+	}	
+	public float Sensitivity
+	{
+		get { return sensitivityfactor; }
+		set { sensitivityfactor = value; IsDirty = true; }
+	}
+	public bool IsDirty { get; private set; }
+	#endregion
+	
+	#region Public Methods
+	/// <summary>
+	/// Setting through the properties marks the settings dirty even when only loading. Sensitivity
+	/// is neither read nor written.
+	/// </summary>
+	public void ReadDatafromPlayerPrefs()
+	{
+		Sound = ReadSoundFactor();
+		Music = ReadMusicFactor();
+		Tutorials = ReadTutorial();
+	}
+	public void WriteDatatoPlayerPrefs()
+	{
+		PlayerPrefs.SetFloat("Music", Music);
+		PlayerPrefs.SetFloat("Sound", Sound);
+		PlayerPrefs.SetInt("Tutorial", Tutorials ? 1 : 0);
+	}
+	public float ReadMusicFactor()
+	{
+		// A missing key returns 0, so on first run music and sound read as 0, not 1.
+		return PlayerPrefs.GetFloat("Music");
+	}
+	public float ReadSoundFactor()
+	{
+		return PlayerPrefs.GetFloat("Sound");
+	}
+	public bool ReadTutorial()
+	{
+		return PlayerPrefs.GetInt("Tutorial") == 1;
+	}
+	#endregion
+}
+}

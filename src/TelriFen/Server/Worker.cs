@@ -1,0 +1,153 @@
+#define LOG_TRACE
+using System.Collections.Generic;
+
+namespace TelriFen.Server
+{
+    /// <summary>
+    /// Runs queued tasks one at a time. Only the task at the head of the queue is ever registered
+    /// with Timeline.
+    /// </summary>
+    public class Worker : BaseObj
+    {
+        public class TaskEntry : TaskAbort
+        {
+            public OnTask OnTask;
+            public OnAbort OnAbort;
+
+            public override string ToString()
+            {
+                if (OnTask != null)
+                {
+                    return "Task for " + OnTask.Target.ToString();
+                }
+                return base.ToString();
+            }
+
+            /// <summary>
+            /// The abort callback runs first, while the entry still holds its task. OnTask is
+            /// cleared afterwards so the entry cannot run again.
+            /// </summary>
+            public void Abort()
+            {
+                if (OnAbort != null)
+                {
+                    OnAbort(this);
+                }
+                OnTask = null;
+            }
+        }
+
+        public delegate void OnAbort(TaskAbort p);
+        public delegate float OnTask(Task p);
+
+        private Queue<TaskEntry> tasks;
+
+        public Worker()
+        {
+            tasks = new Queue<TaskEntry>();
+        }
+
+        protected override void OnDestroy()
+        {
+            ClearTasks();
+        }
+
+        public bool IsInTimeline
+        {
+            get { return tasks.Count > 0; }
+        }
+
+        public bool IsWorkerIdle
+        {
+            get { return tasks.Count == 0; }
+        }
+
+        /// <summary>
+        /// Add a task.
+        /// </summary>
+        /// <param name="onTask">the task body.</param>
+        /// <param name="tag">if any object as identifier.</param>
+        /// <param name="onAbort">the call back on abort task.</param>
+        public void AddTask(OnTask onTask, object tag = null, OnAbort onAbort = null)
+        {
+            var entry = new TaskEntry() { OnTask = onTask, OnAbort = onAbort, Tag = tag };
+            tasks.Enqueue(entry);
+            // Only the first entry starts the timeline event. Later entries wait until the head is
+            // dequeued, so tasks never overlap.
+            if (tasks.Count == 1)
+            {
+                StartNextTask();
+            }
+        }
+
+        private void StartNextTask()
+        {
+            if (tasks.Count > 0)
+            {
+                Timeline.AddEvent(EventHandler);
+            }
+        }
+
+        public void ClearTasks()
+        {
+            // Every queued entry gets its abort callback, not just the head, before the queue is
+            // emptied.
+            while (tasks.Count > 0)
+            {
+                foreach (var taskEntry in tasks)
+                {
+                    taskEntry.Abort();
+                }
+                tasks.Clear();
+            }
+        }
+
+        /// <summary>
+        /// Aborts the head task and starts the next queued one. Does nothing on an empty queue.
+        /// </summary>
+        public void AbortCurrentTask()
+        {
+            if (tasks.Count > 0)
+            {
+                var taskDone = tasks.Peek();
+                taskDone.Abort();
+                OnTaskDonePrivate(taskDone);
+            }
+        }
+
+        private void OnTaskDonePrivate(TaskEntry taskDone)
+        {
+            // dequeue the task done.
+            var taskInQueue = tasks.Peek();
+            // Dequeue only when the finished entry is still the head, so a queue changed during
+            // the callback doesn't lose another task.
+            if (taskInQueue == taskDone)
+            {
+                tasks.Dequeue();
+                StartNextTask();
+            }
+        }
+
+        /// <summary>
+        /// A negative value from the task marks it done and moves to the next task. Any other value
+        /// is handed back to the timeline unchanged.
+        /// </summary>
+        private float EventHandler()
+        {
+            if (tasks.Count > 0)
+            {
+                var taskEntry = tasks.Peek();
+                var time = taskEntry.OnTask(taskEntry);
+                if (time < 0)
+                {
+                    OnTaskDonePrivate(taskEntry);
+                }
+                else
+                {
+                    return time;
+                }
+            }
+            return -1;
+        }
+    }
+}
