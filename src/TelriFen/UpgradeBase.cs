@@ -18,6 +18,9 @@ namespace TelriFen
 			LaddooBlaster,
 			DoubleBonus,
 
+			// The life saver item of the upgrades tab; its duration is the X5Multiplier slot's.
+			LaddooSaver = X5Multiplier,
+
 			End = DoubleBonus,
 		}
 		

@@ -29,6 +29,7 @@ namespace TelriFen.Server
             if (dirMoving != dir)
             {
                 dirMoving = dir;
+                IsMoving = dir != TileDir.None;
                 Send(Msgs.MoveInDirection, dir);
             }
         }

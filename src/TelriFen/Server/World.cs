@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Core.Server.ServerObj;
-using TelriFen.Core.Server;
+using Core.Server;
 
 namespace TelriFen.Server
 {

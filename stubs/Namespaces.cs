@@ -1,0 +1,9 @@
+// Stand-in: namespaces of outside SDKs that the project imports but takes no types from.
+namespace Facebook.Unity { }
+namespace Facebook.Unity.Canvas { }
+namespace Facebook.MiniJSON { }
+namespace UnityEngine.SocialPlatforms { }
+namespace MiniJSON { }
+namespace SimpleJSON { }
+namespace JsonFx.Json { }
+namespace KiiGameServices { }

@@ -1,0 +1,164 @@
+using System.Linq;
+using Core;
+using TelriFen;
+using TelriFen.Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ServerTests
+    {
+        [Fact]
+        public void CreateWorldAndSceneTakeTheClientsIds()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.Send(1, Msgs.CreateGameStage, 2u);
+                h.Send(1, Msgs.CreateAchievements, 3u);
+                h.Step(0);
+
+                Assert.Equal(1u, World.Instance.IdNetwork);
+                Assert.Equal(new Pos(1000, 50), Scene.Instance.Size);
+                Assert.Same(World.Instance.GameStage, NetObj.LookupNetObj(2));
+                Assert.Same(World.Instance.Achievements, NetObj.LookupNetObj(3));
+                Assert.Empty(h.DevLines);
+            });
+        }
+
+        [Fact]
+        public void CreateEntityBuildsItsComponentsAndDestroyRemovesThem()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.CreateEntity(10, 4,
+                    new AttackeeParams { Def = new AttackeeDef { HitPoints = 30 } },
+                    new RigbodyParams { Def = new RigbodyDef() });
+
+                var entity = NetObj.LookupNetObj<Entity>(10);
+                Assert.Equal(new Pos(4, 0), entity.Pos);
+                Assert.Same(entity.Attackee, NetObj.LookupNetObj(11));
+                Assert.Same(entity.Body, NetObj.LookupNetObj(12));
+                Assert.Equal(30, entity.Attackee.HitPoints);
+
+                h.Send(10, Msgs.DestroyNetObj);
+                h.Step(0);
+                Assert.Null(NetObj.LookupNetObj(10));
+                Assert.Null(NetObj.LookupNetObj(11));
+                Assert.Empty(h.ReceivedOf(Msgs.DestroyNetObj));
+            });
+        }
+
+        [Fact]
+        public void JumperJumpsEveryJumpRateSeconds()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.CreateEntity(10, 0, new JumperParams { Def = new JumperDef { JumpHeight = 3, JumpRate = 2 } });
+
+                h.Step(1.5f);
+                Assert.Empty(h.ReceivedOf(Msgs.Jump));
+                h.Step(1);
+                Assert.Equal(new[] { 11u }, h.ReceivedOf(Msgs.Jump).Select(r => r.Id));
+                h.Step(2);
+                Assert.Equal(2, h.ReceivedOf(Msgs.Jump).Count());
+            });
+        }
+
+        [Fact]
+        public void JumperWithoutHeightNeverJumps()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.CreateEntity(10, 0, new JumperParams { Def = new JumperDef { JumpHeight = 0, JumpRate = 1 } });
+                h.Step(5);
+                Assert.Empty(h.ReceivedOf(Msgs.Jump));
+            });
+        }
+
+        [Fact]
+        public void PatrollerTurnsTheMoverAtTheEdgesOfItsRange()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.CreateEntity(10, 5,
+                    new MoverParams { Def = new MoverDef() },
+                    new PatrollerParams { Def = new PatrollerDef { PatrolRange = 2 } });
+
+                h.Step(1);
+                // Inside the range the patrol starts in one direction and keeps it.
+                var start = h.ReceivedOf(Msgs.MoveInDirection).ToList();
+                Assert.Single(start);
+                Assert.Equal(11u, start[0].Id);
+
+                h.Send(10, Msgs.OnUpdatePos, new Pos(7.5f, 0));
+                h.Step(1);
+                Assert.Equal(TileDir.Left, h.ReceivedOf(Msgs.MoveInDirection).Last().Args[0]);
+
+                h.Send(10, Msgs.OnUpdatePos, new Pos(2.5f, 0));
+                h.Step(1);
+                var turns = h.ReceivedOf(Msgs.MoveInDirection).Select(r => (TileDir)r.Args[0]).ToList();
+                Assert.Equal(TileDir.Right, turns.Last());
+                Assert.Equal(turns.Count, turns.Zip(turns.Skip(1)).Count(t => t.First != t.Second) + 1);
+            });
+        }
+
+        [Fact]
+        public void NpcContactDamagesTheAttackeeUntilItIsDestroyed()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.CreateEntity(10, 0, new NpcParams { Def = new NpcDef { DamageToCharacterOnContact = 50 } });
+                h.CreateEntity(20, 3,
+                    new AttackeeParams { Def = new AttackeeDef { HitPoints = 100 } },
+                    new RigbodyParams { Def = new RigbodyDef() });
+                var attackee = NetObj.LookupNetObj<Entity>(20).Attackee;
+
+                h.Send(11, Msgs.OnCollision, 22u);
+                h.Step(0);
+                Assert.Equal(50, attackee.HitPoints);
+                Assert.Empty(h.ReceivedOf(Msgs.DestroyNetObj));
+
+                h.Send(11, Msgs.OnCollision, 22u);
+                h.Step(0);
+                Assert.Equal(new[] { 20u }, h.ReceivedOf(Msgs.DestroyNetObj).Select(r => r.Id));
+                Assert.Null(NetObj.LookupNetObj(20));
+                Assert.Null(NetObj.LookupNetObj(21));
+            });
+        }
+
+        [Fact]
+        public void ServerErrorsReachTheClientAsDevMessages()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                // A patroller needs a mover; building the entity fails on the server.
+                h.CreateEntity(10, 0, new PatrollerParams { Def = new PatrollerDef { PatrolRange = 2 } });
+                h.Step(0);
+
+                Assert.Contains(h.DevLines, l => l.Severity == Log.Severity.Error && l.Message.Contains("Patroller must have a Mover script"));
+                Assert.Contains(h.DevLines, l => l.Message.StartsWith("Failed to create entity"));
+            });
+        }
+
+        [Fact]
+        public void TimelineRunsTheEventsOfSeveralJumpersInTimeOrder()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.CreateEntity(10, 0, new JumperParams { Def = new JumperDef { JumpRate = 3 } });
+                h.CreateEntity(20, 0, new JumperParams { Def = new JumperDef { JumpRate = 2 } });
+
+                h.Step(5.5f);
+                Assert.Equal(new[] { 21u, 11u, 21u }, h.ReceivedOf(Msgs.Jump).Select(r => r.Id));
+            });
+        }
+    }
+}
