@@ -1,7 +1,6 @@
 // Stand-in: namespaces of outside SDKs that the project imports but takes no types from.
 namespace Facebook.Unity { }
 namespace Facebook.Unity.Canvas { }
-namespace Facebook.MiniJSON { }
 namespace UnityEngine.SocialPlatforms { }
 namespace MiniJSON { }
 namespace SimpleJSON { }

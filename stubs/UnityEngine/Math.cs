@@ -59,6 +59,26 @@ namespace UnityEngine
             return (a - b).magnitude;
         }
 
+        internal static Vector3 Scale(Vector3 a, Vector3 b)
+        {
+            return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        }
+
+        internal static Vector3 Max(Vector3 a, Vector3 b)
+        {
+            return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
+        }
+
+        internal static Vector3 Min(Vector3 a, Vector3 b)
+        {
+            return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
+        }
+
+        internal static float Dot(Vector3 a, Vector3 b)
+        {
+            return a.x * b.x + a.y * b.y + a.z * b.z;
+        }
+
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
@@ -132,12 +152,17 @@ namespace UnityEngine
             return Euler(euler.x, euler.y, euler.z);
         }
 
-        static Quaternion AngleAxis(float degrees, Vector3 axis)
+        internal static Quaternion AngleAxis(float degrees, Vector3 axis)
         {
             Vector3 n = axis.normalized;
             double half = degrees * Math.PI / 360.0;
             float s = (float)Math.Sin(half);
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
+        }
+
+        internal static Quaternion Inverse(Quaternion q)
+        {
+            return new Quaternion(-q.x, -q.y, -q.z, q.w);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -181,5 +206,73 @@ namespace UnityEngine
         public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 
         public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+    }
+
+    public static class Mathf
+    {
+        public const float PI = (float)Math.PI;
+
+        public static float Sin(float radians)
+        {
+            return (float)Math.Sin(radians);
+        }
+    }
+
+    public struct Rect
+    {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public struct Ray
+    {
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            this.origin = origin;
+            this.direction = direction.normalized;
+        }
+
+        internal Vector3 origin { get; private set; }
+        internal Vector3 direction { get; private set; }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; internal set; }
+        internal float distance { get; set; }
+    }
+
+    /// <summary>
+    /// The engine's shared random numbers.
+    /// </summary>
+    public static class Random
+    {
+        static readonly System.Random random = new System.Random();
+
+        /// <summary>
+        /// From min up to, but not including, max.
+        /// </summary>
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : random.Next(min, max);
+        }
+
+        /// <summary>
+        /// From min up to and including max.
+        /// </summary>
+        public static float Range(float min, float max)
+        {
+            return min + (float)(random.Next(0, int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min);
+        }
     }
 }
