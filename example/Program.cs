@@ -1,17 +1,233 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
 
 namespace Example
 {
     /// <summary>
-    /// The console host that will do Unity's part: build the placeholder scene, run the frames
-    /// and take typed input. Until the client scripts are in the build it only reports that.
+    /// The console host that does Unity's part: it builds the placeholder scene, runs frames at a
+    /// fixed step paced to real time, turns typed commands into input and prints what is on
+    /// screen. Debug.Log lines are printed as they come.
     /// </summary>
     public static class Program
     {
+        const float FrameSeconds = 1f / 60f;
+
+        static readonly BlockingCollection<string> commands = new BlockingCollection<string>();
+        static readonly Stopwatch clock = Stopwatch.StartNew();
+        static double nextFrameAt;
+
         public static int Main(string[] args)
         {
-            Console.WriteLine("The game's client and scene are not in the build yet; run the tests for the server side.");
+            Engine.OnLoadLevel = level => Scene.Build();
+            Scene.Build();
+
+            var reader = new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                    commands.Add(line);
+                commands.Add("quit");
+            });
+            reader.IsBackground = true;
+            reader.Start();
+
+            while (!Engine.HasQuit)
+            {
+                string command;
+                if (!commands.TryTake(out command))
+                {
+                    RunFrame();
+                    continue;
+                }
+                if (!Execute(command.Trim()))
+                    break;
+            }
             return 0;
+        }
+
+        /// <summary>
+        /// Runs one command; false ends the program.
+        /// </summary>
+        public static bool Execute(string command)
+        {
+            string[] words = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#"))
+                return true;
+            string argument = words.Length > 1 ? words[1].Trim() : "";
+            Console.WriteLine("> " + command);
+            switch (words[0])
+            {
+                case "wait":
+                    float seconds;
+                    if (!float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                        Console.WriteLine("wait needs seconds");
+                    for (float t = 0; t < seconds && !Engine.HasQuit; t += FrameSeconds)
+                        RunFrame();
+                    break;
+                case "click":
+                    GameObject target = FindActive(argument);
+                    if (target != null)
+                    {
+                        UICamera.Click(target);
+                        RunFrame();
+                    }
+                    break;
+                case "tap":
+                    Tap(argument);
+                    break;
+                case "swipe":
+                    Swipe(argument);
+                    break;
+                case "key":
+                    PressKey(argument);
+                    break;
+                case "show":
+                    Show();
+                    break;
+                case "quit":
+                    Application.Quit();
+                    RunFrame();
+                    return false;
+                default:
+                    Console.WriteLine("commands: wait SECONDS, click NAME, tap NAME, swipe left|right|up|down, key NAME, show, quit");
+                    break;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// One frame, started no earlier than its time, so the game runs at real speed.
+        /// </summary>
+        static void RunFrame()
+        {
+            nextFrameAt += FrameSeconds;
+            double wait = nextFrameAt - clock.Elapsed.TotalSeconds;
+            if (wait > 0)
+                Thread.Sleep(TimeSpan.FromSeconds(wait));
+            else if (wait < -0.25)
+                nextFrameAt = clock.Elapsed.TotalSeconds;
+            Engine.Frame(FrameSeconds);
+            Input.MouseButtonsPressed.Clear();
+            Input.MouseButtonsReleased.Clear();
+            Input.KeysPressed.Clear();
+            Input.KeysReleased.Clear();
+        }
+
+        static GameObject FindActive(string name)
+        {
+            GameObject found = GameObject.Find(name);
+            if (found == null)
+                Console.WriteLine("no active object named " + name);
+            return found;
+        }
+
+        /// <summary>
+        /// A mouse press and release over the object, as a camera that sees it shows it.
+        /// </summary>
+        static void Tap(string name)
+        {
+            GameObject target = FindActive(name);
+            if (target == null)
+                return;
+            Camera camera = Scene.Cameras().FirstOrDefault(c => InView(c, target.transform.position));
+            if (camera == null)
+            {
+                Console.WriteLine(name + " is not in view of any camera");
+                return;
+            }
+            Vector3 viewport = camera.WorldToViewportPoint(target.transform.position);
+            Input.mousePosition = new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0);
+            Input.MouseButtonsPressed.Add(0);
+            RunFrame();
+            Input.MouseButtonsReleased.Add(0);
+            RunFrame();
+        }
+
+        static bool InView(Camera camera, Vector3 position)
+        {
+            Vector3 v = camera.WorldToViewportPoint(position);
+            return v.z > 0 && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
+        }
+
+        /// <summary>
+        /// A finger that goes down at the middle of the screen, moves a quarter of the screen in
+        /// the direction over a few frames, and lifts.
+        /// </summary>
+        static void Swipe(string direction)
+        {
+            Vector2 step;
+            switch (direction)
+            {
+                case "left": step = new Vector2(-Screen.width / 16f, 0); break;
+                case "right": step = new Vector2(Screen.width / 16f, 0); break;
+                case "up": step = new Vector2(0, Screen.height / 16f); break;
+                case "down": step = new Vector2(0, -Screen.height / 16f); break;
+                default:
+                    Console.WriteLine("swipe left|right|up|down");
+                    return;
+            }
+            var position = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            Input.touches = new[] { new Touch { fingerId = 0, position = position, phase = TouchPhase.Began } };
+            RunFrame();
+            for (int i = 0; i < 4; i++)
+            {
+                position = new Vector2(position.x + step.x, position.y + step.y);
+                Input.touches = new[] { new Touch { fingerId = 0, position = position, phase = TouchPhase.Moved } };
+                RunFrame();
+            }
+            Input.touches = new[] { new Touch { fingerId = 0, position = position, phase = TouchPhase.Ended } };
+            RunFrame();
+            Input.touches = new Touch[0];
+        }
+
+        /// <summary>
+        /// A key that goes down for one frame and comes up the next.
+        /// </summary>
+        static void PressKey(string name)
+        {
+            KeyCode key;
+            if (!Enum.TryParse(name, true, out key))
+            {
+                Console.WriteLine("keys: " + string.Join(", ", Enum.GetNames(typeof(KeyCode))));
+                return;
+            }
+            Input.KeysPressed.Add(key);
+            Input.KeysHeld.Add(key);
+            RunFrame();
+            Input.KeysHeld.Remove(key);
+            Input.KeysReleased.Add(key);
+            RunFrame();
+        }
+
+        /// <summary>
+        /// The panels that are on screen, then every visible label, sprite, playing animation and
+        /// list line, by path.
+        /// A panel moved to y 1600 or more is out of view.
+        /// </summary>
+        static void Show()
+        {
+            Console.WriteLine("panels:");
+            foreach (UIPanel panel in Scene.Active<UIPanel>().Where(p => Scene.OnScreen(p.transform)))
+                Console.WriteLine("  " + Scene.PathOf(panel.transform));
+            Console.WriteLine("labels:");
+            foreach (UILabel label in Scene.Active<UILabel>().Where(l => l.enabled && !string.IsNullOrEmpty(l.text) && Scene.OnScreen(l.transform)))
+                Console.WriteLine("  " + Scene.PathOf(label.transform) + ": " + label.text.Replace("\n", " / "));
+            Console.WriteLine("sprites:");
+            foreach (UISprite sprite in Scene.Active<UISprite>().Where(l => l.enabled && Scene.OnScreen(l.transform)))
+                Console.WriteLine("  " + Scene.PathOf(sprite.transform) + (sprite.spriteName.Length > 0 ? ": " + sprite.spriteName : ""));
+            foreach (Animation animation in Scene.Active<Animation>())
+                foreach (AnimationState state in animation)
+                    if (state.enabled)
+                        Console.WriteLine("  " + Scene.PathOf(animation.transform) + " plays " + state.name);
+            foreach (UITextList list in Scene.Active<UITextList>())
+                foreach (string line in list.Lines)
+                    Console.WriteLine("  " + Scene.PathOf(list.transform) + ": " + line);
         }
     }
 }

@@ -22,6 +22,66 @@ using Client = TelriFen.Client;
 		public UIPanel InGameRevive;
 		public UIPanel InGameWaitScreen;
 		public UIButton Carpet;
+
+		/// <summary>
+		/// The in-run life saver and laddoo saver buttons, which the menus and the carpet show and
+		/// hide through GameScreenX.objLifebooster and objLaddoobooster.
+		/// </summary>
+		public GameObject LifeBooster;
+		public GameObject LaddooBooster;
+
+		/// <summary>
+		/// The reload screen shown between "play again" and the next run: the panel, its two house
+		/// ads, the loading indicator and the play button.
+		/// </summary>
+		public GameObject ReloadPanel;
+		public GameObject ReloadDiwali;
+		public GameObject ReloadBangBang;
+		public GameObject ReloadLoading;
+		public GameObject ReloadPlay;
+
+		/// <summary>
+		/// The message shown for two seconds when a blast or double-bonus pickup goes off.
+		/// </summary>
+		public GameObject LaddooBlastsMess;
+
+		/// <summary>
+		/// HUD bars of the time left on the life saver, laddoo saver, blaster and double bonus.
+		/// </summary>
+		public UISlider LifeSaverSlider;
+		public UISlider LaddooSaverSlider;
+		public UISlider BlasterSlider;
+		public UISlider LadooSlider;
+
+		/// <summary>
+		/// HUD labels of the run's score and laddoos.
+		/// </summary>
+		public UILabel LblScore;
+		public UILabel LblLaddoos;
+
+		/// <summary>
+		/// Pop-ups that replay each time they are enabled: the combo count (unitHUDforScore) and
+		/// the bonus with the laddoo total (unitHUDforMainScore).
+		/// </summary>
+		public GameObject ComboScoreHud;
+		public GameObject BonusScoreHud;
+
+		/// <summary>
+		/// The combo display; its ladooTex objects are the combo icons, and copies of them fly from
+		/// the runner to it.
+		/// </summary>
+		public LadooMoveTextures LadooCombo;
+
+		/// <summary>
+		/// The eating animations shown while on the carpet, one per laddoo type in LaddooType order
+		/// (Yellow, Orange, White).
+		/// </summary>
+		public GameObject[] LadooEating;
+
+		/// <summary>
+		/// The tutorial hints, one per PaneManagerX.TuteMsgs value in that order.
+		/// </summary>
+		public GameObject[] TutorialMessages;
 	
 		override public GameComponentDef GameComponentDef
 		{

@@ -1,3 +1,4 @@
+using TelriFen;
 using TelriFen.Client;
 
 public class Leaderboardscript : GameComponentScriptBase

@@ -13,5 +13,3 @@ namespace TelriFen.Utility { }
 namespace TelriFen.Help { }
 namespace TelriFen.Buildings { }
 namespace TelriFen.Utilities { }
-// Holds the client classes once they are in the build; ControllerDef imports it already.
-namespace TelriFen.Client { }

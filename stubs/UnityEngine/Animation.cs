@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine): Animation and Animator keep their clips, states and
 // parameters; nothing moves.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -29,7 +30,7 @@ namespace UnityEngine
     /// Each clip name has a state, made on first use. Play enables that state and stops the
     /// others. No clip ever ends, so a queued one never starts.
     /// </summary>
-    public class Animation : Behaviour
+    public class Animation : Behaviour, IEnumerable
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
@@ -45,6 +46,11 @@ namespace UnityEngine
                     states[name] = state = new AnimationState { name = name, wrapMode = wrapMode };
                 return state;
             }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return states.Values.GetEnumerator();
         }
 
         public bool Play(string animation)

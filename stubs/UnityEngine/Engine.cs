@@ -148,6 +148,14 @@ namespace UnityEngine
         internal static int LoadedLevel;
 
         /// <summary>
+        /// Every object of the scene, active or not, in creation order.
+        /// </summary>
+        public static IEnumerable<GameObject> SceneObjects
+        {
+            get { return Objects.ToList(); }
+        }
+
+        /// <summary>
         /// Takes an object and its children out of the scene, as an asset that Instantiate
         /// copies into the scene: it gets no messages and no lookup finds it.
         /// </summary>

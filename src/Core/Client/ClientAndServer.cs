@@ -546,6 +546,8 @@ namespace Core.Client
             else
             {
                 this.threadLocalModeServer = new System.Threading.Thread(new System.Threading.ThreadStart(this.ServerThread));
+                // In the background, so that the endless server loop does not keep the process alive.
+                this.threadLocalModeServer.IsBackground = true;
                 this.threadLocalModeServer.Start();
             }
 

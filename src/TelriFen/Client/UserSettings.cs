@@ -67,12 +67,12 @@ public class UserSettings
 	}
 	public float ReadMusicFactor()
 	{
-		// A missing key returns 0, so on first run music and sound read as 0, not 1.
-		return PlayerPrefs.GetFloat("Music");
+		// A missing key (first run) reads as on, the constructor's default, not as GetFloat's 0.
+		return PlayerPrefs.HasKey("Music") ? PlayerPrefs.GetFloat("Music") : 1;
 	}
 	public float ReadSoundFactor()
 	{
-		return PlayerPrefs.GetFloat("Sound");
+		return PlayerPrefs.HasKey("Sound") ? PlayerPrefs.GetFloat("Sound") : 1;
 	}
 	public bool ReadTutorial()
 	{

@@ -1,7 +1,6 @@
-using TelriFen.Core.Client;
 using UnityEngine;
 using System.Collections.Generic;
-using Core.Client.ClientObj;
+using Core.Client;
 using System.Linq;
 using System;
 

@@ -1,0 +1,51 @@
+using System.Linq;
+using Core.Client;
+using Example;
+using TelriFen.Client;
+using UnityEngine;
+using Xunit;
+
+namespace Client.Tests
+{
+    [Collection("Client")]
+    public class StartTests
+    {
+        [Fact]
+        public void SceneScriptStartsTheWorldAndTheMainMenuWithoutErrors()
+        {
+            Assert.NotNull(ClientObj.ClientMain);
+            Assert.NotNull(WorldX.Instance);
+            Assert.Same(SceneX.Instance, WorldX.Instance.Scenes.Single());
+            Assert.NotNull(MainGameX.Instance.ProfileInfo);
+            Assert.NotNull(GameObject.Find("Main Menu"));
+            Assert.DoesNotContain(ClientBoot.HudLines(), l => !l.StartsWith("FPS"));
+        }
+
+        [Fact]
+        public void PauseGoesToTheServerAndBack()
+        {
+            WorldX.Instance.PauseGame(true);
+            ClientBoot.Run(0.5f);
+            Assert.Equal(0, Time.timeScale);
+            WorldX.Instance.PauseGame(false);
+            ClientBoot.Run(0.5f);
+            Assert.Equal(1, Time.timeScale);
+        }
+
+        [Fact]
+        public void TheRingOpensAndClosesAndATabOpensItsPanel()
+        {
+            var ring = GameObject.Find("ChotaBheemMainMenuTests01").GetComponent<Animation>();
+            Program.Execute("tap SpotPointer");
+            Assert.True(ring["MenuOpen"].enabled);
+            Program.Execute("tap SpotPointer");
+            Assert.True(ring["MenuClose"].enabled);
+
+            Program.Execute("click BtnStore");
+            Program.Execute("wait 2");
+            Assert.True(Scene.OnScreen(GameObject.Find("StorePanel").transform));
+            Assert.True(GameObject.Find("SelectedStoreIcon").GetComponent<UISprite>().enabled);
+            Program.Execute("tap SpotPointer");
+        }
+    }
+}
