@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Example;
+using TelriFen.Client;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,17 @@ namespace Client.Tests
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
             Engine.OnLoadLevel = level => Scene.Build();
             Scene.Build();
+            Run(2);
+        }
+
+        /// <summary>
+        /// Reloads the level through the server (WorldX.RestartGame), as the game restarts, so a
+        /// test starts from a new scene on the main menu; saved data stays.
+        /// </summary>
+        public static void FreshScene()
+        {
+            Time.timeScale = 1;
+            WorldX.Instance.RestartGame();
             Run(2);
         }
 

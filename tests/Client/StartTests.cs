@@ -22,8 +22,14 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void PauseGoesToTheServerAndBack()
+        public void PauseAndRestartGoToTheServerAndBack()
         {
+            GameObject menu = GameObject.Find("Main Menu");
+            ClientBoot.FreshScene();
+            Assert.True(menu == null);
+            Assert.NotNull(GameObject.Find("Main Menu"));
+            Assert.DoesNotContain(ClientBoot.HudLines(), l => !l.StartsWith("FPS"));
+
             WorldX.Instance.PauseGame(true);
             ClientBoot.Run(0.5f);
             Assert.Equal(0, Time.timeScale);

@@ -111,7 +111,11 @@ namespace TelriFen.Client
 		public static void InitWorld()
 		{
             if( WorldX.Instance != null )
+            {
+                // A reloaded level keeps the world, but its debug HUD is a new object.
+                ClientMain.OnNewScene();
                 return;
+            }
 			
 			//初始化world
 			InitStaticEarly();
