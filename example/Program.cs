@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
@@ -90,12 +91,15 @@ namespace Example
                 case "show":
                     Show();
                     break;
+                case "where":
+                    Where(argument);
+                    break;
                 case "quit":
                     Application.Quit();
                     RunFrame();
                     return false;
                 default:
-                    Console.WriteLine("commands: wait SECONDS, click NAME, tap NAME, swipe left|right|up|down, key NAME, show, quit");
+                    Console.WriteLine("commands: wait SECONDS, click NAME, tap NAME, swipe left|right|up|down, key NAME, show, where NAME, quit");
                     break;
             }
             return true;
@@ -203,6 +207,52 @@ namespace Example
             Input.KeysHeld.Remove(key);
             Input.KeysReleased.Add(key);
             RunFrame();
+        }
+
+        /// <summary>
+        /// Where the named object is, the way it faces and its scale, then the plain values of its
+        /// components (numbers, flags, text, vectors and a renderer's texture), as an inspector
+        /// shows them.
+        /// </summary>
+        static void Where(string name)
+        {
+            GameObject target = FindActive(name);
+            if (target == null)
+                return;
+            Transform t = target.transform;
+            Console.WriteLine("  " + Scene.PathOf(t) + " at " + Format(t.position) + " facing " + Format(t.forward) + " scale " + Format(t.localScale));
+            foreach (Component component in target.GetComponents<Component>().Where(c => !(c is Transform)))
+            {
+                var values = new List<string>();
+                for (Type type = component.GetType(); type != typeof(Component); type = type.BaseType)
+                {
+                    foreach (PropertyInfo p in type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                        if (Plain(p.PropertyType) && p.GetIndexParameters().Length == 0)
+                            values.Add(p.Name + " " + Format(p.GetValue(component)));
+                    foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                        if (Plain(f.FieldType))
+                            values.Add(f.Name + " " + Format(f.GetValue(component)));
+                }
+                Renderer renderer = component as Renderer;
+                if (renderer != null && renderer.material.mainTexture != null)
+                    values.Add("texture " + renderer.material.mainTexture.name);
+                Console.WriteLine("    " + component.GetType().Name + ": " + string.Join(", ", values));
+            }
+        }
+
+        static bool Plain(Type type)
+        {
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Vector3);
+        }
+
+        static string Format(object value)
+        {
+            if (value is Vector3)
+            {
+                var v = (Vector3)value;
+                return "(" + Format(v.x) + ", " + Format(v.y) + ", " + Format(v.z) + ")";
+            }
+            return value is float ? ((float)value).ToString("0.####", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -68,6 +68,8 @@ namespace Example
             BuildCamera();
             BuildHero();
             BuildTrack(track);
+            BuildNpcs();
+            BuildEffects();
             WireMenu();
         }
 

@@ -1,6 +1,6 @@
-// Stand-in for Unity's engine (UnityEngine): rigid bodies move by their velocity, and colliders
-// are axis-aligned boxes around their shapes that report overlaps and answer raycasts. There is
-// no gravity and no collision response.
+// Stand-in for Unity's engine (UnityEngine): rigid bodies move by their velocity, slowed by their
+// drag, and colliders are axis-aligned boxes around their shapes that report overlaps and answer
+// raycasts. There is no gravity and no collision response.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +22,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
+        public float drag { get; set; }
         public RigidbodyInterpolation interpolation { get; set; }
 
         public Vector3 position
@@ -140,14 +141,17 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One fixed step: bodies move by their velocity, then new overlaps send OnTriggerEnter
-        /// (when either side is a trigger) or OnCollisionEnter, and ended trigger overlaps send
-        /// OnTriggerExit. At least one side needs a rigid body.
+        /// One fixed step: bodies slow by their drag and move by their velocity, then new overlaps
+        /// send OnTriggerEnter (when either side is a trigger) or OnCollisionEnter, and ended
+        /// trigger overlaps send OnTriggerExit. At least one side needs a rigid body.
         /// </summary>
         internal static void Step(float seconds)
         {
             foreach (Rigidbody body in Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.Components).OfType<Rigidbody>().ToList())
+            {
+                body.velocity *= Math.Max(0, 1 - body.drag * seconds);
                 body.position += body.velocity * seconds;
+            }
 
             List<Collider> colliders = ActiveColliders();
             var now = new HashSet<KeyValuePair<Collider, Collider>>();
