@@ -87,6 +87,9 @@ namespace Example
                 case "key":
                     PressKey(argument);
                     break;
+                case "slide":
+                    Slide(argument);
+                    break;
                 case "show":
                     Show();
                     break;
@@ -95,7 +98,7 @@ namespace Example
                     RunFrame();
                     return false;
                 default:
-                    Console.WriteLine("commands: wait SECONDS, click NAME, tap NAME, swipe left|right|up|down, key NAME, show, quit");
+                    Console.WriteLine("commands: wait SECONDS, click NAME, tap NAME, swipe left|right|up|down, key NAME, slide NAME VALUE, show, quit");
                     break;
             }
             return true;
@@ -202,6 +205,31 @@ namespace Example
             RunFrame();
             Input.KeysHeld.Remove(key);
             Input.KeysReleased.Add(key);
+            RunFrame();
+        }
+
+        /// <summary>
+        /// A drag of the named NGUI slider to a value from 0 to 1.
+        /// </summary>
+        static void Slide(string argument)
+        {
+            int split = argument.LastIndexOf(' ');
+            float value;
+            if (split < 0 || !float.TryParse(argument.Substring(split + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            {
+                Console.WriteLine("slide NAME VALUE");
+                return;
+            }
+            GameObject target = FindActive(argument.Substring(0, split));
+            if (target == null)
+                return;
+            UISlider slider = target.GetComponent<UISlider>();
+            if (slider == null)
+            {
+                Console.WriteLine(target.name + " has no slider");
+                return;
+            }
+            slider.sliderValue = Math.Max(0, Math.Min(1, value));
             RunFrame();
         }
 

@@ -69,6 +69,7 @@ namespace Example
             BuildHero();
             BuildTrack(track);
             WireMenu();
+            BuildMenuTabs();
         }
 
         // SceneScript: the world is made in its OnEnable; DevX looks for "DebugHud" at that moment.
@@ -525,7 +526,7 @@ namespace Example
         }
 
         // AchievementsScript (AchievementsX builds "Achievement" rows from the prefab into the
-        // table): on the tab button, which opens the list, and on the panel's back button.
+        // table) on the panel's back button; the tab button (MenuHomeX) opens the list.
         static void BuildAchievements()
         {
             UITable table = Add<UITable>(Obj("Table", achievementsPanel, 0, 200));
@@ -537,8 +538,7 @@ namespace Example
                 Sprite("Icon", p);
                 Add<TweenScale>(Obj("Completed", p));
             });
-            GameObject tab = tabs.Find(t => t.name == "BtnAchievements").gameObject;
-            foreach (GameObject button in new[] { tab, Button("BtnMainMenu", achievementsPanel, "Back", -500, 300) })
+            foreach (GameObject button in new[] { Button("BtnMainMenu", achievementsPanel, "Back", -500, 300) })
                 Add<AchievementsScript>(button, a =>
                 {
                     a.AchievementsDef.ButtonType = AchievementsDef.ButtonTypes.BtnMainMenu;

@@ -15,6 +15,10 @@ public class StoreScript : GameComponentScriptBase
 		/// </summary>
 		public StoreX Store;
 		public UILabel lblTotalLaddoos;
+		/// <summary>
+		/// The billing product of this pack: one of AndroidPurchases.PurchasableItems.
+		/// </summary>
+		public string ProductId;
 		
 		public override GameComponentDef GameComponentDef { get { return StoreDef; } }
 		public override GameComponentX CreateGameComponent(EntityX entity) { return Store = new StoreX(this); }
@@ -27,7 +31,7 @@ public class StoreScript : GameComponentScriptBase
 		/// </summary>
 		public void OnClick()
 		{
-			Store.OnClick();
+			Store.OnClick(ProductId);
 		var totalladdoos = MainGameX.Instance.ProfileInfo.GetTotalLaddoosOverall();
 		lblTotalLaddoos.text = totalladdoos.ToString();
 		}

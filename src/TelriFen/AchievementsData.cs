@@ -30,6 +30,31 @@ namespace TelriFen
 				return 1;
 		}
 		
+		/// <summary>
+		/// Fills the map with every achievement in progress, then takes the states saved in
+		/// achievements.xml by an earlier session.
+		/// </summary>
+		public void LoadAchievements()
+		{
+			foreach ( AchievementID id in System.Enum.GetValues( typeof(AchievementID) ) )
+			{
+				AchievementObjsMap[ id ] = new AchievementObj( id, AchievementStates.InProgress );
+			}
+			string filename = Application.persistentDataPath + "/achievements.xml";
+			if ( !File.Exists( filename ) )
+			{
+				return;
+			}
+			using ( StreamReader reader = new StreamReader( filename ) )
+			{
+				XmlSerializer serializer = new XmlSerializer( typeof( List< AchievementObj > ) );
+				foreach ( AchievementObj saved in (List< AchievementObj >)serializer.Deserialize( reader ) )
+				{
+					AchievementObjsMap[ saved.Id ] = saved;
+				}
+			}
+		}
+		
 		public void SaveAchievements()
 		{
 			// Rewrites the whole file on each save with every non-null object.

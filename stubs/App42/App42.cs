@@ -1,4 +1,4 @@
-// Stand-in for the App42 (ShepHertz) SDK's score board: offline; scores are kept in app42_scores.json under Application.persistentDataPath and answered synchronously.
+// Stand-in for the App42 (ShepHertz) SDK's score board: offline; scores are kept in app42_scores.json under Application.persistentDataPath, and each call is answered on the next frame, after it has returned.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,8 +44,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 
     /// <summary>
     /// Keeps every saved score in one file. Each call reads the file anew, so scores from an
-    /// earlier run count. Answers go to the callback before the call returns; a null callback
-    /// gets nothing.
+    /// earlier run count. Answers go to the callback at the start of the next frame, as the
+    /// service answers after the call has returned; a null callback gets nothing.
     /// </summary>
     public class ScoreBoardService
     {
@@ -66,7 +66,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
             File.WriteAllText(PathOf(), JsonSerializer.Serialize(scores, new JsonSerializerOptions { WriteIndented = true }));
             if (callBack != null)
             {
-                callBack.OnSuccess(score);
+                UnityEngine.Engine.AnswerNextFrame(() => callBack.OnSuccess(score));
             }
         }
 
@@ -86,7 +86,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
                 .ToList();
             if (callBack != null)
             {
-                callBack.OnSuccess(top);
+                UnityEngine.Engine.AnswerNextFrame(() => callBack.OnSuccess(top));
             }
         }
 

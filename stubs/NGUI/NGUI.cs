@@ -1,5 +1,6 @@
 // Stand-in for NGUI (global namespace): widgets keep their values and nothing is drawn. Tweens
-// move their values over real (unscaled) time, and UICamera.Click delivers a click as NGUI does.
+// move their values over real (unscaled) time, UICamera.Click delivers a click as NGUI does, and a
+// slider tells its eventReceiver of a new value as NGUI does.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -53,7 +54,25 @@ public class UITable : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-    public float sliderValue { get; set; } = 1;
+    float rawValue = 1;
+    public GameObject eventReceiver;
+    public string functionName = "OnSliderChange";
+
+    /// <summary>
+    /// A change of value is sent to functionName on the scripts of eventReceiver, when set.
+    /// </summary>
+    public float sliderValue
+    {
+        get { return rawValue; }
+        set
+        {
+            if (value == rawValue)
+                return;
+            rawValue = value;
+            if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+                Engine.SendToObject(eventReceiver, functionName, value);
+        }
+    }
 }
 
 /// <summary>

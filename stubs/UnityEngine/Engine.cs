@@ -131,6 +131,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+        static readonly List<Action> answers = new List<Action>();
         static float fixedTimeAccumulated;
         static int levelRequested = -1;
 
@@ -171,8 +172,18 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Start, fixed steps (FixedUpdate, then physics contacts), Update, coroutines,
-        /// LateUpdate, visibility, end-of-frame coroutines, then deferred destroys.
+        /// Runs the action at the start of the next frame: a service's stand-in answers so, after
+        /// the call has returned, as the service would.
+        /// </summary>
+        internal static void AnswerNextFrame(Action answer)
+        {
+            lock (answers)
+                answers.Add(answer);
+        }
+
+        /// <summary>
+        /// Services' answers, Start, fixed steps (FixedUpdate, then physics contacts), Update,
+        /// coroutines, LateUpdate, visibility, end-of-frame coroutines, then deferred destroys.
         /// </summary>
         public static void Frame(float secondsElapsed)
         {
@@ -180,6 +191,15 @@ namespace UnityEngine
             Time.realDeltaTime = secondsElapsed;
             Time.deltaTime = secondsElapsed * Time.timeScale;
             Time.time += Time.deltaTime;
+
+            List<Action> due;
+            lock (answers)
+            {
+                due = answers.ToList();
+                answers.Clear();
+            }
+            foreach (Action answer in due)
+                answer();
 
             foreach (MonoBehaviour behaviour in LiveBehaviours().Where(b => !b.Started).ToList())
             {

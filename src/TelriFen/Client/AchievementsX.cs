@@ -105,6 +105,12 @@ namespace TelriFen.Client
 				AchievementData.Add( AchievementID.SingleGameGet5LaddooBlasters, new AchievementEntry( AchievementID.SingleGameGet5LaddooBlasters, "Booom!", "Collect 5 laddoo blasters in a run." ));
 				AchievementData.Add( AchievementID.SingleGameGet5Doublets, new AchievementEntry( AchievementID.SingleGameGet5Doublets, "Doublet Bonanza", "Collect 5 doublets in a run." ));
 				
+				// Completions saved by earlier sessions.
+				foreach ( var entry in AchievementData.Values )
+				{
+					entry.state = MainGameX.Instance.AchievementsInfo.AchievementObjsMap[ entry.idAchievement ].State;
+				}
+				
 				// Created only together with the data, so a later init keeps the list of spawned
 				// UI rows.
 				AchievementsUIObjs = new List<GameObject>(AchievementID.GetNames(typeof(AchievementID)).Length);

@@ -141,6 +141,8 @@ namespace TelriFen.Client
 
             Script.BtnAchievementsKalia.gameObject.SetActive(false);
             Script.BtnUpgradesKalia.gameObject.SetActive(false);
+            Script.BtnAchievementsRaju.gameObject.SetActive(false);
+            Script.BtnUpgradesRaju.gameObject.SetActive(false);
 
             if (MainGameX.Instance.ProfileInfo.CurrentRunner() == 0)
             {
@@ -204,6 +206,8 @@ namespace TelriFen.Client
 
             Script.BtnAchievements.gameObject.SetActive(false);
             Script.BtnUpgrades.gameObject.SetActive(false);
+            Script.BtnAchievementsKalia.gameObject.SetActive(false);
+            Script.BtnUpgradesKalia.gameObject.SetActive(false);
             Script.BtnAchievementsRaju.gameObject.SetActive(true);
             Script.BtnUpgradesRaju.gameObject.SetActive(true);
             if (MainGameX.Instance.ProfileInfo.CurrentRunner() == 2)
@@ -229,23 +233,23 @@ namespace TelriFen.Client
             // The saved name and the profile index must match: Raju is 2, Kalia is 1, Bheem is 0.
             PlayerPrefs.SetString("SelectedChar", "Raju");
             MainGameX.Instance.ProfileInfo.ChangeRunner(2);
-            // The profile is changed first and then pushed, so the saved update carries the new
+            // The profile is changed first and then saved, so the saved file carries the new
             // runner.
-            MainGameX.Instance.ProfileInfo.UpdateProfileInfo();
+            MainGameX.Instance.ProfileInfo.WriteProfileInfo();
         }
         private void KSelect()
         {
             Script.BtnKSelect.SetActive(false);
             PlayerPrefs.SetString("SelectedChar", "Kalia");
             MainGameX.Instance.ProfileInfo.ChangeRunner(1);
-            MainGameX.Instance.ProfileInfo.UpdateProfileInfo();
+            MainGameX.Instance.ProfileInfo.WriteProfileInfo();
         }
         private void Select()
 		{
             Script.BtnSelect.SetActive(false);
             PlayerPrefs.SetString("SelectedChar", "Bheem");
             MainGameX.Instance.ProfileInfo.ChangeRunner(0);
-            MainGameX.Instance.ProfileInfo.UpdateProfileInfo();
+            MainGameX.Instance.ProfileInfo.WriteProfileInfo();
         }
 		private void Rotate(float degrees)
 		{

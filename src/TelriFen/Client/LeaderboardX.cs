@@ -75,8 +75,9 @@ namespace TelriFen.Client
 					
 					break;
 				case LeaderboardDef.ButtonTypes.BtnMainMenu:
-					// Passing false hands control back to the main menu.
-					MainMenu.DisableLeaderboardScreen (false);
+					// Passing true shows the main menu and has leaderBoardAnimations slide the
+					// buttons back.
+					MainMenu.DisableLeaderboardScreen (true);
 
 					break;
 				default:

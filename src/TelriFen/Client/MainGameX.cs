@@ -63,8 +63,8 @@ namespace TelriFen.Client
 				Error("Upgrades not loaded: the 'upgradedescription' resource is missing or malformed");
 			}
 
-			// Nothing is saved until AchievementObjsMap holds objects, so there is no file to read.
 			AchievementsInfo = new AchievementsData();
+			AchievementsInfo.LoadAchievements();
 
 			UserSettingsInfo = new UserSettings();
 			UserSettingsInfo.ReadDatafromPlayerPrefs();

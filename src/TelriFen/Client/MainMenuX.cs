@@ -355,8 +355,16 @@ namespace TelriFen.Client
 				isClickedCreditsBack	=	true;
 			}
 			Debug.Log("EnableCreditsScreen .......");
-			MainmenuGameObject.GetComponent<MainMenuCenterPoint>().buttons[1].GetComponent<MainMenuNew> ().EnableCredits ();
-			MainmenuGameObject.GetComponent<MainMenuCenterPoint>().state=MainMenuCenterPoint.screenstate.Credits;
+			// Closing goes back to the options screen that the credits were opened from.
+			if (show)
+			{
+				MainmenuGameObject.GetComponent<MainMenuCenterPoint>().buttons[1].GetComponent<MainMenuNew> ().EnableCredits ();
+				MainmenuGameObject.GetComponent<MainMenuCenterPoint>().state=MainMenuCenterPoint.screenstate.Credits;
+			}
+			else
+			{
+				MainmenuGameObject.GetComponent<MainMenuCenterPoint>().buttons[1].GetComponent<MainMenuNew> ().EnableOptionsPanel ();
+			}
 			
 		}
 		
@@ -510,10 +518,12 @@ namespace TelriFen.Client
 			{
 				isClickedAchievementsBack	=	true;
 			}
-			// Achievements are shown even when show is false; the argument only affects the back
-			// flag and the profile toggle.
-			Achievements.ShowAchievements (true);
-			MainmenuGameObject.GetComponent<MainMenuCenterPoint>().buttons[1].GetComponent<MainMenuNew> ().EnableAchievements ();
+			// False closes the list; only true opens and bounces it.
+			Achievements.ShowAchievements (show);
+			if (show)
+			{
+				MainmenuGameObject.GetComponent<MainMenuCenterPoint>().buttons[1].GetComponent<MainMenuNew> ().EnableAchievements ();
+			}
 			MainmenuGameObject.GetComponent<MainMenuCenterPoint>().state=MainMenuCenterPoint.screenstate.Achievements;
 
 			MainmenuWidgetTests.ToggleChotaBheemPlayerProfile (!show);

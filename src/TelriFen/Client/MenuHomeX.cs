@@ -473,7 +473,7 @@ public class MenuHomeX : GameComponentX {
                 group5Achivements.SetActive(true);
                 group6Options.SetActive(true);
                 //char profile check
-                if (MainmenuWidgetTests.BheemSelected==true && MainGameX.Instance.ProfileInfo.CurrentRunner() == 0) {
+                if (PlayerPrefs.GetString("SelectedChar") == "Bheem" && MainGameX.Instance.ProfileInfo.CurrentRunner() == 0) {
                     mainmenuNew.charscript.BtnLeft.gameObject.SetActive(false);
                     mainmenuNew.charscript.BtnRight.gameObject.SetActive(true);
                     mainmenuNew.charscript.BtnSelect.gameObject.SetActive(false);
@@ -482,7 +482,7 @@ public class MenuHomeX : GameComponentX {
                     mainmenuNew.charscript.chotaChar.gameObject.SetActive(true);
                     MainmenuWidgetTests.ToggleKaliyaPlayerProfile(false);
                     MainmenuWidgetTests.ToggleChotaBheemPlayerProfile(true);
-                } else if (MainmenuWidgetTests.KaliaSelected == true && MainGameX.Instance.ProfileInfo.CurrentRunner() == 1) {
+                } else if (PlayerPrefs.GetString("SelectedChar") == "Kalia" && MainGameX.Instance.ProfileInfo.CurrentRunner() == 1) {
                     mainmenuNew.charscript.BtnLeft.gameObject.SetActive(true);
                     mainmenuNew.charscript.BtnRight.gameObject.SetActive(false);
                     mainmenuNew.charscript.BtnKSelect.gameObject.SetActive(false);
@@ -491,14 +491,14 @@ public class MenuHomeX : GameComponentX {
                     mainmenuNew.charscript.chotaChar.gameObject.SetActive(false);
                     MainmenuWidgetTests.ToggleKaliyaPlayerProfile(true);
                     MainmenuWidgetTests.ToggleChotaBheemPlayerProfile(false);
-                } else if (MainmenuWidgetTests.RajuSelected == true && MainGameX.Instance.ProfileInfo.CurrentRunner() == 2) {
+                } else if (PlayerPrefs.GetString("SelectedChar") == "Raju" && MainGameX.Instance.ProfileInfo.CurrentRunner() == 2) {
                     mainmenuNew.charscript.BtnLeft.gameObject.SetActive(true);
                     mainmenuNew.charscript.BtnRight.gameObject.SetActive(false);
                     mainmenuNew.charscript.BtnKSelect.gameObject.SetActive(false);
                     mainmenuNew.charscript.BtnSelect.gameObject.SetActive(false);
-                    mainmenuNew.charscript.kaliChar.gameObject.SetActive(true);
+                    mainmenuNew.charscript.rajuChar.gameObject.SetActive(true);
                     mainmenuNew.charscript.chotaChar.gameObject.SetActive(false);
-                    MainmenuWidgetTests.ToggleKaliyaPlayerProfile(true);
+                    MainmenuWidgetTests.ToggleRajuPlayerProfile(true);
                     MainmenuWidgetTests.ToggleChotaBheemPlayerProfile(false);
                 } else {
                     if (mainmenuNew.charscript.BtnKSelect.gameObject.activeSelf || mainmenuNew.charscript.BtnRajuSelect.gameObject.activeSelf) {
@@ -547,9 +547,11 @@ public class MenuHomeX : GameComponentX {
                 group6Options.SetActive(true);
                 break;
 
-            // Achievements, Revive and BackHighScore are accepted and do nothing. Only unlisted
-            // button types reach the error in the default case.
+            // Achievements opens the list, as the character screen's button does. Revive and
+            // BackHighScore are accepted and do nothing. Only unlisted button types reach the
+            // error in the default case.
             case MenuHomeDef.ButtonTypes.BtnAchievements:
+                MainMenu.EnableAchievementsScreen(true);
                 break;
             case MenuHomeDef.ButtonTypes.BtnGameResult:
 

@@ -52,12 +52,10 @@ namespace TelriFen.Client
     }
 
     /// <summary>
-    /// Shows the "sbPlus" marker only when both the stored preference and the current setting
-    /// factor equal 1; if the preference is not 1 the marker is left as it was.
+    /// Shows the "sbPlus" marker when the saved setting factor equals 1 and hides it otherwise.
     /// </summary>
     public void SetValue ()
     {
-      if (PlayerPrefs.GetFloat ("Music") == 1.0f) {
         if (MainGameX.Instance.UserSettingsInfo.ReadMusicFactor () == 1.0f) {
           PaneManagerX.Instance.MainMenu.panelMusic.transform.FindChild ("BtnMusic").transform.FindChild ("sbPlus").gameObject.SetActive (true);
 
@@ -68,8 +66,6 @@ namespace TelriFen.Client
 
         }
 
-      }
-      if (PlayerPrefs.GetFloat ("Sound") == 1.0f) {
         if (MainGameX.Instance.UserSettingsInfo.ReadSoundFactor () == 1.0f) {
           PaneManagerX.Instance.MainMenu.panelSound.transform.FindChild ("BtnSound").transform.FindChild ("sbPlus").gameObject.SetActive (true);
 
@@ -79,7 +75,6 @@ namespace TelriFen.Client
 
         }
 
-      }
 
 
     }
@@ -194,7 +189,7 @@ namespace TelriFen.Client
     }
     /// <summary>
     /// Copies the slider position straight into the setting, so Music and Sound can hold values
-    /// between 0 and 1.
+    /// between 0 and 1, and applies and saves it as the toggles do.
     /// </summary>
     public void OnSliderChange ()
     {
@@ -203,9 +198,10 @@ namespace TelriFen.Client
       case OptionsDef.OptionsType.OptMusic:
 
         MainGameX.Instance.UserSettingsInfo.Music = Slider.sliderValue;
+        MainGameX.Instance.setVolume ();
         break;
       case OptionsDef.OptionsType.OptSound:
-        MainGameX.Instance.UserSettingsInfo.Sound = Slider.sliderValue;
+        MainGameX.Instance.setSound (Slider.sliderValue);
         break;
 
       }

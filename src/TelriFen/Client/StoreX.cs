@@ -44,9 +44,13 @@ namespace TelriFen.Client
     }
 
     #region OnClick
-    public void OnClick ()
+    /// <summary>
+    /// Asks the billing service for the pack; laddoos come only from its answer
+    /// (AndroidPurchases.UpdatePurchase).
+    /// </summary>
+    public void OnClick (string productId)
     {
-
+      AndroidPurchases.PurchaseItem (productId);
     }        
     #endregion
   }

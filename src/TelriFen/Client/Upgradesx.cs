@@ -222,6 +222,7 @@ namespace TelriFen.Client
             lbLaddooSaver.text = maxLaddooSaver.ToString();
 
             MainGameX.Instance.ProfileInfo.SetLaddooCount(cLaddoos, true);
+            MainGameX.Instance.ProfileInfo.WriteProfileInfo();
 
             lblTotalLaddoos.text = cLaddoos.ToString();
         }
@@ -230,6 +231,7 @@ namespace TelriFen.Client
         {
             Debug.Log("BuyLifeSaver" + cLaddoos);
             maxLifeSaver = PlayerPrefs.GetInt("LifeSaver");
+            cLaddoos = MainGameX.Instance.ProfileInfo.GetTotalLaddoosOverall();
             if (cLaddoos < 200)
             {
                 PaneManagerX.Instance.DisableUpgradesWhenGoesToStore();
@@ -246,6 +248,7 @@ namespace TelriFen.Client
             lbLifeSaver.text = maxLifeSaver.ToString();
 
             MainGameX.Instance.ProfileInfo.SetLaddooCount(cLaddoos , true);
+            MainGameX.Instance.ProfileInfo.WriteProfileInfo();
 
             lblTotalLaddoos.text = cLaddoos.ToString();
         }
@@ -255,6 +258,7 @@ namespace TelriFen.Client
             UpgradeBase upg = MainGameX.Instance.UpgradesInfo.UpgradeList[(int)itemId];
             UpgradeStatus.UpgradeEntry entry = MainGameX.Instance.UpgradesInfo.UpgradeEntries[(int)itemId, (int)upg.GetLevel()];
             int num = (int)upg.GetLevel();
+            cLaddoos = MainGameX.Instance.ProfileInfo.GetTotalLaddoosOverall();
             // A maxed item is refused before cost is checked, so the player is not sent to the
             // store.
             if (num >= MaxLevel)
