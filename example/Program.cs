@@ -88,6 +88,9 @@ namespace Example
                 case "key":
                     PressKey(argument);
                     break;
+                case "slide":
+                    Slide(argument);
+                    break;
                 case "show":
                     Show();
                     break;
@@ -99,7 +102,7 @@ namespace Example
                     RunFrame();
                     return false;
                 default:
-                    Console.WriteLine("commands: wait SECONDS, click NAME, tap NAME, swipe left|right|up|down, key NAME, show, where NAME, quit");
+                    Console.WriteLine("commands: wait SECONDS, click NAME, tap NAME, swipe left|right|up|down, key NAME, slide NAME VALUE, show, where NAME, quit");
                     break;
             }
             return true;
@@ -253,6 +256,31 @@ namespace Example
                 return "(" + Format(v.x) + ", " + Format(v.y) + ", " + Format(v.z) + ")";
             }
             return value is float ? ((float)value).ToString("0.####", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// A drag of the named NGUI slider to a value from 0 to 1.
+        /// </summary>
+        static void Slide(string argument)
+        {
+            int split = argument.LastIndexOf(' ');
+            float value;
+            if (split < 0 || !float.TryParse(argument.Substring(split + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            {
+                Console.WriteLine("slide NAME VALUE");
+                return;
+            }
+            GameObject target = FindActive(argument.Substring(0, split));
+            if (target == null)
+                return;
+            UISlider slider = target.GetComponent<UISlider>();
+            if (slider == null)
+            {
+                Console.WriteLine(target.name + " has no slider");
+                return;
+            }
+            slider.sliderValue = Math.Max(0, Math.Min(1, value));
+            RunFrame();
         }
 
         /// <summary>
