@@ -69,6 +69,7 @@ namespace Example
             BuildHero();
             BuildTrack(track);
             WireMenu();
+            BuildBilling();
         }
 
         // SceneScript: the world is made in its OnEnable; DevX looks for "DebugHud" at that moment.

@@ -34,7 +34,6 @@ public class AndroidPurchases : ISerializable {
 	
 	public AndroidPurchases() {
 		_purchaseinfos = new List<PurchaseInfo> ();
-		started = false;
 	}
 	
 	private static string publickey = "YOUR_GOOGLE_PLAY_LICENSE_PUBLIC_KEY";
@@ -98,6 +97,7 @@ public class AndroidPurchases : ISerializable {
 		instance = DeSerializObject<AndroidPurchases> (filename);
 		if (instance == null) {
 			RestoreTransactions();
+			Save();
 		}
 		foreach(PurchaseInfo purchaseinfos in Instance.PurchaseInfos){
 			Debug.Log ("Purchased: "+purchaseinfos.productId);

@@ -92,8 +92,8 @@ public class KiiAutoInitialize : ScriptableObject {
     private KiiAutoInitialize()
     {
         // Path separators are converted to the platform's form before the file check. The path is
-        // relative to the working directory.
-        mFile = CFG_FILE_PATH.Replace("/", "" + Path.DirectorySeparatorChar);
+        // relative to the program's folder, where the build puts the file.
+        mFile = Path.Combine(AppContext.BaseDirectory, CFG_FILE_PATH.Replace("/", "" + Path.DirectorySeparatorChar));
         if (File.Exists(mFile))
         {
             StreamReader reader = new StreamReader(mFile);

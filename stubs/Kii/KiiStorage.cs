@@ -1,4 +1,4 @@
-// Stand-in for Kii Cloud storage (KiiCorp.Cloud.Storage): offline; users and bucket objects are kept in JSON files under Application.persistentDataPath, push answers with errors, callbacks run synchronously.
+// Stand-in for Kii Cloud storage (KiiCorp.Cloud.Storage): offline; users and bucket objects are kept in JSON files under Application.persistentDataPath, push installs and topic subscriptions are only logged, callbacks run synchronously.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -132,7 +132,7 @@ namespace KiiCorp.Cloud.Storage
 
         public KiiPushSubscription PushSubscription
         {
-            get { return new KiiPushSubscription(); }
+            get { return new KiiPushSubscription(name); }
         }
 
         public static KiiPushInstallation PushInstallation()
@@ -179,7 +179,8 @@ namespace KiiCorp.Cloud.Storage
     }
 
     /// <summary>
-    /// There is no push service here: every install answers its callback with an exception.
+    /// Installs the device for push to the logged-in user (KiiUser.CurrentUser); with nobody
+    /// logged in the callback gets an exception. Nothing is kept: the install is only logged.
     /// </summary>
     public class KiiPushInstallation
     {
@@ -194,22 +195,33 @@ namespace KiiCorp.Cloud.Storage
 
         public void Install(string deviceToken, DeviceType deviceType, KiiPushInstallationCallback callback)
         {
-            callback(new Exception("Kii: no push service here; device " + deviceType + " not installed"));
+            if (KiiUser.CurrentUser == null)
+            {
+                callback(new Exception("Kii: push install needs a logged-in user"));
+                return;
+            }
+            UnityEngine.Debug.Log("Kii: push installed for " + KiiUser.CurrentUser + " (" + deviceType + ", token " + deviceToken + ")");
+            callback(null);
         }
     }
 
     /// <summary>
-    /// There is no push service here: every subscription answers its callback with an exception.
+    /// A user's topic subscriptions: a subscription is only logged, and no message is sent
+    /// through it (messages come through KiiPushPlugin).
     /// </summary>
     public class KiiPushSubscription
     {
-        internal KiiPushSubscription()
+        readonly string user;
+
+        internal KiiPushSubscription(string user)
         {
+            this.user = user;
         }
 
         public void Subscribe(KiiTopic topic, KiiPushSubscriptionCallback callback)
         {
-            callback(topic, new Exception("Kii: no push service here; topic " + topic.Name + " not subscribed"));
+            UnityEngine.Debug.Log("Kii: user \"" + user + "\" subscribed to topic " + topic.Name);
+            callback(topic, null);
         }
     }
 
