@@ -69,6 +69,7 @@ namespace Example
             BuildHero();
             BuildTrack(track);
             WireMenu();
+            BuildRun();
         }
 
         // SceneScript: the world is made in its OnEnable; DevX looks for "DebugHud" at that moment.
@@ -87,7 +88,7 @@ namespace Example
                 m.MainCamera = cameraRig;
                 m.ClipBackgroundMusic = Clip("BackgroundMusic");
                 MainGameDef d = m.MainGameDef;
-                d.TrackLength = 1000;
+                d.TrackLength = 300;
                 d.TrackWidth = 7.5f;
                 d.NumberOfLanes = 3;
                 d.LaneWidth = 2.5f;
@@ -210,7 +211,7 @@ namespace Example
             Add<PickUpScript>(Trigger("DoubleBonus", track, 120, "DoubleBonus", 1), p => p.PfDestructionFx = Effect("DoublebonusExplose_Y"));
             GameObject wall = Obj("Obstacle", track, 0, 1.5f, 200);
             wall.tag = "Death";
-            Add<BoxCollider>(wall, c => c.size = new Vector3(7.5f, 3, 1));
+            Add<BoxCollider>(wall, c => c.size = new Vector3(2.5f, 3, 1));
         }
 
         static GameObject Trigger(string name, GameObject parent, float z, string tag, float size = 0)

@@ -16,11 +16,7 @@ public class LaddoSaver : MonoBehaviour {
 		// Spends one only when the stored count is positive; at zero the label is simply
 		// refreshed.
 		if (countLaddooSaver > 0) {
-						// The old count goes in with false before the decrement and the new count
-						// with true after it.
-						TelriFen.Client.MainGameX.Instance.ProfileInfo.SetLaddooCount (countLaddooSaver, false);
 						countLaddooSaver--;
-						TelriFen.Client.MainGameX.Instance.ProfileInfo.SetLaddooCount (countLaddooSaver, true);
 						// Saves the decremented count so that Start and Update read the new value.
 						PlayerPrefs.SetInt ("LaddooSaver", countLaddooSaver);
 			// Re-enables collection only for the colour picked last, so the streak colour

@@ -23,9 +23,7 @@ public class LifeSaver : MonoBehaviour {
 			// A zero count changes nothing but the label.
 			if (countLLifeSaver > 0) {
 						blifesaverstart =true;
-						TelriFen.Client.MainGameX.Instance.ProfileInfo.SetLaddooCount (countLLifeSaver, false);
 						countLLifeSaver--;
-						TelriFen.Client.MainGameX.Instance.ProfileInfo.SetLaddooCount (countLLifeSaver, true);
 						// Saves the count so Update shows the decremented value.
 						PlayerPrefs.SetInt ("LifeSaver", countLLifeSaver);
 			

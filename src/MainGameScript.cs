@@ -22,6 +22,12 @@ using Client = TelriFen.Client;
 		/// </summary>
 		public AudioClip ClipBackgroundMusic;
 
+		/// <summary>
+		/// The track pieces in running order, each MainGameDef.TrackLength long and holding a
+		/// "TrackStart" trigger near its start.
+		/// </summary>
+		public Transform[] Track;
+
 		override public GameComponentDef GameComponentDef
 		{
 			get

@@ -127,7 +127,7 @@ public class MainMenuCenterPoint : MonoBehaviour
         {
             objLifeSaver.SetActive(false);
         }
-        if (PlayerPrefs.GetInt("LaddooSever") == 0)
+        if (PlayerPrefs.GetInt("LaddooSaver") == 0)
         {
             objLaddooSaver.SetActive(false);
         }

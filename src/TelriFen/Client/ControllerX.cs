@@ -203,6 +203,7 @@ public class  ControllerX
 		// reached.
 		if (Def.MaxLevel > 1)
 		{
+			timeNextLevelUp = Now + Def.LevelUpTime;
 			BaseObjX.Timeline.AddSingleEvent(OnLevelUp, Def.LevelUpTime);
 		}
 
@@ -489,9 +490,13 @@ public class  ControllerX
 				{ get { return Human.CurrentHp <= 0; } 
 		}
 		
+	float timeNextLevelUp;
+
 	public void	OnLevelUp()
 	{
-			if (MainGameX.Instance.IsGameRunning) {
+			// A chain that a later Init has replaced ends here, so each run has one; the 0.1 s
+			// margin covers timer rounding.
+			if (MainGameX.Instance.IsGameRunning && Now >= timeNextLevelUp - 0.1f) {
 
 				// Level is 1-based; levels past the end of MaxVelocity reuse the last entry, e.g.
 				// with three speeds level 5 uses MaxVelocity[2].
@@ -501,6 +506,7 @@ public class  ControllerX
 				{
 					// Rescheduled before the speed is applied, so the chain continues even though
 					// this call still updates the current level.
+					timeNextLevelUp = Now + Def.LevelUpTime;
 					BaseObjX.Timeline.AddSingleEvent(	OnLevelUp,	Def.LevelUpTime	);
 				}
 			
@@ -513,6 +519,11 @@ public class  ControllerX
 				                                :
 				                                	MaxVelocity[MaxVelocity.Count() - 1];
 		}
+			else if (!MainGameX.Instance.IsGameOver && Now >= timeNextLevelUp - 0.1f)
+			{
+				// While the revive offer shows, the level-up waits for the run to go on.
+				BaseObjX.Timeline.AddSingleEvent(OnLevelUp, 0.1f);
+			}
 	}
 	
 	public void ActivateCarpet(bool activate)

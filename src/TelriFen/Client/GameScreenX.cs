@@ -246,6 +246,12 @@ namespace TelriFen.Client
 
 			HideTutorialMessages();
 			script.TutorialMessages[(int)msg].SetActive(true);
+			// The appreciation comes at the last tutorial trigger: the tutorial is done, and
+			// MenuHomeX plays without it from now on.
+			if (msg == PaneManagerX.TuteMsgs.TuteInfo)
+			{
+				PlayerPrefs.SetInt("SaveTutorials", 1);
+			}
 
 			timeTutorialOver = Now + duration;
 			BaseObjX.Timeline.AddSingleEvent(OnTutorialDurationOver, duration);

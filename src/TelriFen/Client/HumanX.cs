@@ -718,6 +718,7 @@ namespace TelriFen.Client
             carpetRenderer.enabled = true;
             objCarpet.gameObject.SetActive(false);
             MainGameX.Instance.Controller.ActivateCarpet(false);
+            MainGameX.Instance.isCarpet = false;
             GameScreenX.objLaddoobooster.SetActive(true);
             GameScreenX.objLifebooster.SetActive(true);
             PaneManagerX.Instance.GameScreen.StopLadooEatingAnimations();

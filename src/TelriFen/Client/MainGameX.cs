@@ -37,6 +37,7 @@ namespace TelriFen.Client
 		ControllerX controller;
 		CameraX cameraX;
 		AudioClip clipBackgroundMusic;
+		Transform[] track;
 		GameObject backgroundMusic;
 		int score;
 		int ladooScore;
@@ -53,6 +54,7 @@ namespace TelriFen.Client
 			Def = script.MainGameDef;
 			MainCamera = script.MainCamera;
 			clipBackgroundMusic = script.ClipBackgroundMusic;
+			track = script.Track;
 
 			ProfileInfo = new ProfileInfo();
 			ProfileInfo.ReadProfileInfo();
@@ -184,7 +186,7 @@ namespace TelriFen.Client
 		#region Run flow
 
 		/// <summary>
-		/// Resets the run and the runner in place and starts them. GameScreenX.RestartGame calls
+		/// Resets the run, the runner and the track in place and starts them. GameScreenX.RestartGame calls
 		/// this one timeline step after marking the run over and running, so the controller's old
 		/// update has ended before Init schedules a new one.
 		/// </summary>
@@ -217,6 +219,10 @@ namespace TelriFen.Client
 				hero.DeactivateCarpet();
 			}
 			hero.GameObject.transform.position = new Vector3(Def.MainCharacterStartPositionX, Def.MainCharacterStartPositionY, Def.MainCharacterStartPositionZ);
+			for (int i = 0; i < track.Length; i++)
+			{
+				LayTrackPiece(track[i], Def.MainCharacterStartPositionZ + i * Def.TrackLength);
+			}
 			hero.GameObject.rigidbody.velocity = Vector3.zero;
 			// Undoes the fall pose that ControllerX.Death leaves on the rig.
 			ControllerX.animator.SetBool("CollideWithEntity", false);
@@ -262,12 +268,34 @@ namespace TelriFen.Client
 		}
 
 		/// <summary>
-		/// Called once per "TrackStart" trigger. The track is laid out whole in the scene and no
-		/// code places, moves or recycles track pieces (MainGameDef.TrackLength is read nowhere),
-		/// so there is nothing to move on here.
+		/// Called once per "TrackStart" trigger: each piece the runner has run off is laid again
+		/// after the last one, so the track goes on.
 		/// </summary>
 		public void UpdateTrackNew()
 		{
+			foreach (Transform piece in track)
+			{
+				if (piece.position.z + Def.TrackLength < GameObjectHuman.transform.position.z)
+				{
+					LayTrackPiece(piece, piece.position.z + track.Length * Def.TrackLength);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Puts a piece at z with its laddoos, pickups and triggers on again.
+		/// </summary>
+		void LayTrackPiece(Transform piece, float z)
+		{
+			piece.position = new Vector3(piece.position.x, piece.position.y, z);
+			foreach (Transform part in piece.GetComponentsInChildren<Transform>(true))
+			{
+				part.gameObject.SetActive(true);
+				if (part.collider != null)
+				{
+					part.collider.enabled = true;
+				}
+			}
 		}
 
 		/// <summary>

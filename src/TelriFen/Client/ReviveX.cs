@@ -75,6 +75,7 @@ namespace TelriFen.Client
           // The reduced count is written after the current total; the bool argument differs
           // between the two calls.
           MainGameX.Instance.ProfileInfo.SetLaddooCount (TotalLaddos,true);
+          MainGameX.Instance.ProfileInfo.WriteProfileInfo ();
           GameScreenX.adscript.HideAdmobBanner();
           // Doubled before saving below, so the next revive costs twice as much.
           revivecost*=2;
