@@ -72,6 +72,7 @@ namespace Example
             BuildEffects();
             WireMenu();
             BuildMenuTabs();
+            BuildRun();
         }
 
         // SceneScript: the world is made in its OnEnable; DevX looks for "DebugHud" at that moment.
@@ -90,7 +91,7 @@ namespace Example
                 m.MainCamera = cameraRig;
                 m.ClipBackgroundMusic = Clip("BackgroundMusic");
                 MainGameDef d = m.MainGameDef;
-                d.TrackLength = 1000;
+                d.TrackLength = 300;
                 d.TrackWidth = 7.5f;
                 d.NumberOfLanes = 3;
                 d.LaneWidth = 2.5f;
@@ -213,7 +214,7 @@ namespace Example
             Add<PickUpScript>(Trigger("DoubleBonus", track, 120, "DoubleBonus", 1), p => p.PfDestructionFx = Effect("DoublebonusExplose_Y"));
             GameObject wall = Obj("Obstacle", track, 0, 1.5f, 200);
             wall.tag = "Death";
-            Add<BoxCollider>(wall, c => c.size = new Vector3(7.5f, 3, 1));
+            Add<BoxCollider>(wall, c => c.size = new Vector3(2.5f, 3, 1));
         }
 
         static GameObject Trigger(string name, GameObject parent, float z, string tag, float size = 0)
