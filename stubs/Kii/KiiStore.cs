@@ -20,12 +20,9 @@ namespace KiiCorp.Cloud.Storage
             {
                 return records;
             }
-            using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
+            foreach (object item in (List<object>)Facebook.MiniJSON.Json.Deserialize(File.ReadAllText(path)))
             {
-                foreach (JsonElement item in document.RootElement.EnumerateArray())
-                {
-                    records.Add((Dictionary<string, object>)ToObject(item));
-                }
+                records.Add((Dictionary<string, object>)item);
             }
             return records;
         }
@@ -47,42 +44,6 @@ namespace KiiCorp.Cloud.Storage
         static string PathOf(string fileName)
         {
             return Path.Combine(UnityEngine.Application.persistentDataPath, fileName);
-        }
-
-        static object ToObject(JsonElement element)
-        {
-            switch (element.ValueKind)
-            {
-                case JsonValueKind.Object:
-                    Dictionary<string, object> dict = new Dictionary<string, object>();
-                    foreach (JsonProperty property in element.EnumerateObject())
-                    {
-                        dict[property.Name] = ToObject(property.Value);
-                    }
-                    return dict;
-                case JsonValueKind.Array:
-                    List<object> list = new List<object>();
-                    foreach (JsonElement item in element.EnumerateArray())
-                    {
-                        list.Add(ToObject(item));
-                    }
-                    return list;
-                case JsonValueKind.String:
-                    return element.GetString();
-                case JsonValueKind.Number:
-                    long whole;
-                    if (element.TryGetInt64(out whole))
-                    {
-                        return whole;
-                    }
-                    return element.GetDouble();
-                case JsonValueKind.True:
-                    return true;
-                case JsonValueKind.False:
-                    return false;
-                default:
-                    return null;
-            }
         }
     }
 }

@@ -49,6 +49,25 @@ namespace Client.Tests
         }
 
         /// <summary>
+        /// What the game printed (Debug.Log lines and the typed commands) while the action ran.
+        /// </summary>
+        public static string Logged(Action action)
+        {
+            TextWriter console = Console.Out;
+            var log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return log.ToString();
+        }
+
+        /// <summary>
         /// The lines of the debug HUD, where client and server errors show.
         /// </summary>
         public static string[] HudLines()

@@ -120,7 +120,7 @@ namespace Client.Tests
             ClientBoot.FreshScene();
             SetBalance(300);
             Program.Execute("click BtnStore");
-            string log = Output(() => Program.Execute("click BtnLaddooJar"));
+            string log = ClientBoot.Logged(() => Program.Execute("click BtnLaddooJar"));
             Assert.Contains("ANDROID - PurchaseItem", log);
             Program.Execute("wait 0.5");
             Assert.Equal(300, MainGameX.Instance.ProfileInfo.GetTotalLaddoosOverall());
@@ -148,7 +148,7 @@ namespace Client.Tests
             Assert.Equal(0.5f, PlayerPrefs.GetFloat("Sound"));
             Assert.Equal(0.5f, AudioListener.volume);
 
-            string log = Output(() =>
+            string log = ClientBoot.Logged(() =>
             {
                 Program.Execute("click BtnHelp");
                 Program.Execute("click BtnFBConnet");
@@ -210,13 +210,13 @@ namespace Client.Tests
             var board = App42API.BuildScoreBoardService();
             board.SaveUserScore(new Constants().gameName, "Asha", 1200, null);
             board.SaveUserScore(new Constants().gameName, "Ravi", 5400, null);
-            string log = Output(() => ClientBoot.FreshScene());
+            string log = ClientBoot.Logged(() => ClientBoot.FreshScene());
             int ravi = log.IndexOf(". Ravi 5400");
             int asha = log.IndexOf(". Asha 1200");
             Assert.True(ravi >= 0 && ravi < asha, log);
 
             Program.Execute("click BtnLeadeboards");
-            log = Output(() =>
+            log = ClientBoot.Logged(() =>
             {
                 Program.Execute("click BtnConnecttoFacebook");
                 Program.Execute("click BtnFriends");
@@ -252,7 +252,7 @@ namespace Client.Tests
         public void CrossPromosOpenTheirLinksAndTutorialStartsATutorialRun()
         {
             ClientBoot.FreshScene();
-            string log = Output(() =>
+            string log = ClientBoot.Logged(() =>
             {
                 Program.Execute("click BtnDiwaliBlast");
                 Program.Execute("click BtnBangBang");
@@ -332,22 +332,6 @@ namespace Client.Tests
         static string Icon(GameObject row)
         {
             return row.transform.Find("Icon").GetComponent<UISprite>().spriteName;
-        }
-
-        static string Output(Action action)
-        {
-            TextWriter console = Console.Out;
-            var captured = new StringWriter();
-            Console.SetOut(captured);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return captured.ToString();
         }
     }
 }

@@ -102,19 +102,11 @@ namespace Client.Tests
         /// </summary>
         static string Output(params string[] commands)
         {
-            TextWriter console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
+            return ClientBoot.Logged(() =>
             {
                 foreach (string command in commands)
                     Program.Execute(command);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return output.ToString();
+            });
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace Client.Tests
         [Fact]
         public void TheDeviceUserIsRegisteredOnceAndItsPushShowsTheUrls()
         {
-            string start = Logged(ClientBoot.FreshScene);
+            string start = ClientBoot.Logged(ClientBoot.FreshScene);
             string device = SystemInfo.deviceUniqueIdentifier;
             Assert.Equal(device, PlayerPrefs.GetString("MainDeviceID"));
             Assert.DoesNotContain("Kii: registered user", start);
@@ -46,7 +46,7 @@ namespace Client.Tests
             Assert.Equal(Kii.Site.JP, KiiAutoInitialize.Instance.GetAppSiteValue());
 
             File.WriteAllText(DataFile("kii_push_inbox.json"), "[{\"type\":\"DIRECT_PUSH\",\"url\":\"https://push.example/direct\"},{\"type\":\"PUSH_TO_USER\",\"url\":\"https://push.example/user\"}]");
-            string push = Logged(() => Program.Execute("wait 11"));
+            string push = ClientBoot.Logged(() => Program.Execute("wait 11"));
 
             Assert.Contains("Kii: push installed for KiiUser " + device, push);
             Assert.Contains("Kii: user \"" + device + "\" subscribed to topic Bheem_Push", push);
@@ -60,8 +60,8 @@ namespace Client.Tests
             ClientBoot.FreshScene();
             MainGameX.Instance.ProfileInfo.SetLaddooCount(200, true);
             Program.Execute("click BtnPlay");
-            string death = Logged(() => Program.Execute("wait 25"));
-            string revive = Logged(() => Program.Execute("click BtnReviveByLaddoo"));
+            string death = ClientBoot.Logged(() => Program.Execute("wait 25"));
+            string revive = ClientBoot.Logged(() => Program.Execute("click BtnReviveByLaddoo"));
 
             Assert.Contains("Ads: banner YOUR_ADMOB_BANNER_AD_UNIT_ID (Banner, Bottom) shown, visible True", death);
             Assert.Contains("Ads: interstitial YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID shown", death);
@@ -71,7 +71,7 @@ namespace Client.Tests
         [Fact]
         public void PurchasesAreLoadedFromTheirFileAndAPackGrantsNothing()
         {
-            string start = Logged(ClientBoot.FreshScene);
+            string start = ClientBoot.Logged(ClientBoot.FreshScene);
             Assert.Contains("Loading Purchases from: " + DataFile("AndroidPurchases.PUR"), start);
             Assert.DoesNotContain("RestoreTransactions", start);
             Assert.Empty(AndroidPurchases.Instance.PurchaseInfos);
@@ -79,7 +79,7 @@ namespace Client.Tests
             int laddoos = MainGameX.Instance.ProfileInfo.GetTotalLaddoosOverall();
             Program.Execute("click BtnStore");
             Program.Execute("wait 1.5");
-            string purchase = Logged(() => Program.Execute("click StorePanel/BtnLaddooJar"));
+            string purchase = ClientBoot.Logged(() => Program.Execute("click StorePanel/BtnLaddooJar"));
 
             Assert.Contains("ANDROID - PurchaseItem", purchase);
             Assert.Equal(laddoos, MainGameX.Instance.ProfileInfo.GetTotalLaddoosOverall());
@@ -91,7 +91,7 @@ namespace Client.Tests
         {
             ClientBoot.FreshScene();
             File.Delete(DataFile("AndroidPurchases.PUR"));
-            string log = Logged(() =>
+            string log = ClientBoot.Logged(() =>
             {
                 AndroidPurchases.Load();
                 AndroidPurchases.StopInAppBilling();
@@ -105,7 +105,7 @@ namespace Client.Tests
         [Fact]
         public void PlayGamesLoginFailedIsHandled()
         {
-            string start = Logged(ClientBoot.FreshScene);
+            string start = ClientBoot.Logged(ClientBoot.FreshScene);
 
             Assert.Contains("GPGS: StartConnections: no Play Games service here; LoginFailed", start);
             Assert.Equal("\0", GPGSUnityPlugin.response);
@@ -116,7 +116,7 @@ namespace Client.Tests
         public void ARunsEndGoesToFlurryAndASecondDeathToKiiButNotToApp42()
         {
             ClientBoot.FreshScene();
-            string log = Logged(() =>
+            string log = ClientBoot.Logged(() =>
             {
                 foreach (string command in new[] { "click BtnPlay", "wait 25", "click BtnReviveSkip", "wait 2", "click BtnPlayAgain", "wait 4", "click BtnReload", "wait 30" })
                     Program.Execute(command);
@@ -155,25 +155,6 @@ namespace Client.Tests
         static JsonElement[] Records(string file)
         {
             return JsonDocument.Parse(File.ReadAllText(DataFile(file))).RootElement.EnumerateArray().ToArray();
-        }
-
-        /// <summary>
-        /// What the game printed (Debug.Log lines and the typed commands) while the action ran.
-        /// </summary>
-        static string Logged(Action action)
-        {
-            TextWriter console = Console.Out;
-            StringWriter log = new StringWriter();
-            Console.SetOut(log);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return log.ToString();
         }
     }
 }
