@@ -739,7 +739,7 @@ namespace Example
         static void BuildCredits()
         {
             UIGrid grid = Add<UIGrid>(Obj("Credits", creditsPanel));
-            Label("Line1", grid.gameObject, "Chhota Bheem Laddoo Runner");
+            Label("Line1", grid.gameObject, "Credits");
             Label("Line2", grid.gameObject, "Thanks for playing");
             Add<CreditsLogicScript>(creditsPanel, c => c.Credits = grid);
             Add<CreditsScript>(Button("BtnMainMenu", creditsPanel, "Back", -500, 300), c => c.CreditsDef.ButtonType = CreditsDef.ButtonTypes.BtnMainMenu);
