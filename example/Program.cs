@@ -25,8 +25,9 @@ namespace Example
 
         public static int Main(string[] args)
         {
-            Engine.OnLoadLevel = level => Scene.Build();
-            Scene.Build();
+            // A scene's first frame (Awake, Start) runs before any input reaches it, as in Unity.
+            Engine.OnLoadLevel = level => { Scene.Build(); RunFrame(); };
+            Engine.OnLoadLevel(0);
 
             var reader = new Thread(() =>
             {
