@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Core;
+using Core.Net;
 using TelriFen;
 using TelriFen.Server;
 using Xunit;
@@ -159,6 +163,63 @@ namespace Game.Tests
                 h.Step(5.5f);
                 Assert.Equal(new[] { 21u, 11u, 21u }, h.ReceivedOf(Msgs.Jump).Select(r => r.Id));
             });
+        }
+
+        class FailingProcessor : MsgProcessor
+        {
+            public readonly List<int> Handled = new List<int>();
+            protected override bool OnNewMsg(Inbox inbox, int msg, out object target)
+            {
+                target = null;
+                if (msg == 7)
+                    throw new InvalidOperationException("handler failed");
+                Handled.Add(msg);
+                return true;
+            }
+            public override string GetMsgName(int msg) { return msg.ToString(); }
+        }
+
+        [Fact]
+        public void ABatchWhoseHandlerThrowsIsNotReadAgain()
+        {
+            var locker = new OutboxLocker(new NetSerializer());
+            var inbox = new Inbox(null, locker.Outbox.NetSerializer);
+            var processor = new FailingProcessor();
+            void Deliver(params int[] msgs)
+            {
+                foreach (int msg in msgs)
+                    locker.Outbox.Write(msg);
+                locker.MoveOutboxToLocker_SenderThread();
+                inbox.GetMsgs_ReceiverThread(locker);
+            }
+
+            Deliver(5, 7);
+            Assert.Throws<InvalidOperationException>(() => inbox.ProcessMsgs(processor));
+            Deliver(6);
+            inbox.ProcessMsgs(processor);
+            Assert.Equal(new[] { 5, 6 }, processor.Handled);
+        }
+
+        public class SerializedProbe
+        {
+            public const int Version = 2;
+            public static SerializedProbe Shared = new SerializedProbe();
+            public List<int> Values = new List<int>();
+        }
+
+        [Fact]
+        public void SerializerRoundTripsALongListBesideConstAndStaticFields()
+        {
+            var serializer = new NetSerializer();
+            serializer.RegisterAutoTypesList(new List<Type> { typeof(SerializedProbe), typeof(List<int>), typeof(int) });
+            var probe = new SerializedProbe();
+            probe.Values.AddRange(Enumerable.Range(0, 150));
+
+            var stream = new MemoryStream();
+            serializer.WriteObject(probe, typeof(SerializedProbe), new BinaryWriter(stream));
+            stream.Position = 0;
+            var read = (SerializedProbe)serializer.ReadObject(typeof(SerializedProbe), new BinaryReader(stream));
+            Assert.Equal(probe.Values, read.Values);
         }
     }
 }

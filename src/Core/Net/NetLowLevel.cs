@@ -123,48 +123,54 @@ namespace Core.Net
 
                 Int32 msgPrev = 0;
                 Int32 msgNew = 0;
-                while (!inbox.IsReadingComplete)
+                try
                 {
-                    msgPrev = msgNew;
-                    msgNew = inbox.ReadIntCompressed();
+                    while (!inbox.IsReadingComplete)
                     {
-                        object target;
-                        // Game handlers get the first chance at every message. The core handlers
-                        // only see messages that OnNewMsg declines.
-                        if (OnNewMsg(inbox, msgNew, out target))
+                        msgPrev = msgNew;
+                        msgNew = inbox.ReadIntCompressed();
                         {
-                            continue;
-                        }
-
-
-                        // The unsigned compare also rejects negative ids in a single check.
-                        if ((UInt32)msgNew < CoreMsgHandlers.Length)
-                        {
-                            var CoreMsgHandler = CoreMsgHandlers[msgNew];
-                            if (CoreMsgHandler != null)
+                            object target;
+                            // Game handlers get the first chance at every message. The core handlers
+                            // only see messages that OnNewMsg declines.
+                            if (OnNewMsg(inbox, msgNew, out target))
                             {
-                                CoreMsgHandler(inbox);
                                 continue;
                             }
+
+
+                            // The unsigned compare also rejects negative ids in a single check.
+                            if ((UInt32)msgNew < CoreMsgHandlers.Length)
+                            {
+                                var CoreMsgHandler = CoreMsgHandlers[msgNew];
+                                if (CoreMsgHandler != null)
+                                {
+                                    CoreMsgHandler(inbox);
+                                    continue;
+                                }
+                            }
+
+
+                            Core.Log.PrimaryInstance.Error("Unhandled msg type: {0} for {1} from {2}. Stream bytes recently read: {3}. Stream remaining {4}. Previous msg was {5}.{6}",
+                                this.GetMsgName(msgNew),
+                                (target == null) ? "[unknown]" : target.ToString(),
+                                this.GetParentName(inbox),
+                                inbox.CountBytesRead,
+                                inbox.CountBytesPending,
+                                this.GetMsgName(msgPrev),
+                                this.IsMsgRegistered(msgNew) ? string.Empty : " There are no methods marked as [MsgReceiver] for this msg type.");
+                            // After an unhandled message the stream position can't be trusted, so the
+                            // rest of the batch is dropped, and EndRead still clears it.
+                            break;
                         }
-
-
-                        Core.Log.PrimaryInstance.Error("Unhandled msg type: {0} for {1} from {2}. Stream bytes recently read: {3}. Stream remaining {4}. Previous msg was {5}.{6}",
-                            this.GetMsgName(msgNew),
-                            (target == null) ? "[unknown]" : target.ToString(),
-                            this.GetParentName(inbox),
-                            inbox.CountBytesRead,
-                            inbox.CountBytesPending,
-                            this.GetMsgName(msgPrev),
-                            this.IsMsgRegistered(msgNew) ? string.Empty : " There are no methods marked as [MsgReceiver] for this msg type.");
-                        // After an unhandled message the stream position can't be trusted, so the
-                        // rest of the batch is dropped, and EndRead still clears it.
-                        break;
                     }
                 }
-                // The inbox is cleared only after a full pass, so a handler that throws leaves its
-                // bytes in place.
-                inbox.EndRead();
+                finally
+                {
+                    // The inbox is cleared even when a handler throws, so the next batch doesn't
+                    // replay messages already read.
+                    inbox.EndRead();
+                }
             }
         }
         public virtual bool IsMsgRegistered(int msg)

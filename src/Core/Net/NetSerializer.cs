@@ -16,10 +16,11 @@ namespace Core.Net
         public delegate object ReadFunc(BinaryReader reader);
         public delegate void WriteFunc(object obj, BinaryWriter writer);
         /// <summary>
-        /// Private and static fields are reflected as well as public instance ones, so both sides
-        /// must declare the same fields in the same order for auto objects to line up.
+        /// Private instance fields are reflected as well as public ones, so both sides must declare
+        /// the same fields in the same order for auto objects to line up. Static and const fields
+        /// are not part of an object and are left out.
         /// </summary>
-        const BindingFlags bindingFlags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+        const BindingFlags bindingFlags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         readonly Dictionary<Type, ReadFunc> readerTypes = new Dictionary<Type, ReadFunc>();
         readonly Dictionary<Type, WriteFunc> writerTypes = new Dictionary<Type, WriteFunc>();
@@ -79,8 +80,8 @@ namespace Core.Net
         }
 
         /// <summary>
-        /// The depth counter is reset only here at the top-level call. Every nested field, list
-        /// item and re-entry after auto-registration counts toward the limit of 100.
+        /// The depth counter is reset here at the top-level call. Each level of nesting, and each
+        /// re-entry after auto-registration, counts toward the limit of 100.
         /// </summary>
         public object ReadObject(Type type, BinaryReader reader)
         {
@@ -90,27 +91,34 @@ namespace Core.Net
 
         object ReadObjectPrivate(Type type, BinaryReader reader)
         {
-            // This counts every call, not just nesting depth, so a flat object with many fields or
-            // a long list can also trip the limit.
+            // This counts nesting depth: it goes back down when the call returns, so a flat object
+            // with many fields or a long list doesn't trip the limit.
             cycleChecker++;
             if (cycleChecker > 100)
             {
                 throw new Exception("possible cycle, " + type.Name);
             }
 
-            ReadFunc readfunc;
-            // Find is an extension method that is not shown here. The null check assumes it
-            // returns null when the key is missing.
-            if ((readfunc = readerTypes.Find(type)) != null)
-                return readfunc(reader);
-            if ((readfunc = readerAutoTypes.Find(type)) != null)
-                return readfunc(reader);
+            try
+            {
+                ReadFunc readfunc;
+                // Find is an extension method that is not shown here. The null check assumes it
+                // returns null when the key is missing.
+                if ((readfunc = readerTypes.Find(type)) != null)
+                    return readfunc(reader);
+                if ((readfunc = readerAutoTypes.Find(type)) != null)
+                    return readfunc(reader);
 
-            // We didn't find a registered (standard or auto type) for this type, so we must auto-register it.
-            AutoRegisterTypeForReading(type);
+                // We didn't find a registered (standard or auto type) for this type, so we must auto-register it.
+                AutoRegisterTypeForReading(type);
 
-            // Then re-call yourself to have it get the already auto-registered type.
-            return ReadObjectPrivate(type, reader);
+                // Then re-call yourself to have it get the already auto-registered type.
+                return ReadObjectPrivate(type, reader);
+            }
+            finally
+            {
+                cycleChecker--;
+            }
         }
 
         /// <summary>
@@ -130,23 +138,30 @@ namespace Core.Net
                 throw new Exception("possible cycle, " + type.Name);
             }
 
-            WriteFunc writefunc;
-            if ((writefunc = writerTypes.Find(type)) != null)
+            try
             {
-                writefunc(obj, writer);
-                return;
+                WriteFunc writefunc;
+                if ((writefunc = writerTypes.Find(type)) != null)
+                {
+                    writefunc(obj, writer);
+                    return;
+                }
+                if ((writefunc = writerAutoTypes.Find(type)) != null)
+                {
+                    writefunc(obj, writer);
+                    return;
+                }
+
+                // We didn't find a registered (standard or auto type) for this type, so we must auto-register it.
+                AutoRegisterTypeForWriting(type);
+
+                // Then re-call yourself to have it get the already auto-registered type.
+                WriteObjectPrivate(obj, type, writer);
             }
-            if ((writefunc = writerAutoTypes.Find(type)) != null)
+            finally
             {
-                writefunc(obj, writer);
-                return;
+                cycleChecker--;
             }
-
-            // We didn't find a registered (standard or auto type) for this type, so we must auto-register it.
-            AutoRegisterTypeForWriting(type);
-
-            // Then re-call yourself to have it get the already auto-registered type.
-            WriteObjectPrivate(obj, type, writer);
         }
 
         /// <summary>
