@@ -165,6 +165,71 @@ namespace Game.Tests
             });
         }
 
+        [Fact]
+        public void AnAttackeeWithAKillHandlerIsKilledOnceAtZeroHitPoints()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.CreateEntity(10, 0, new NpcParams { Def = new NpcDef { DamageToCharacterOnContact = 50 } });
+                h.CreateEntity(20, 3,
+                    new AttackeeParams { Def = new AttackeeDef { HitPoints = 100 } },
+                    new RigbodyParams { Def = new RigbodyDef() });
+                var attackee = NetObj.LookupNetObj<Entity>(20).Attackee;
+                int kills = 0;
+                attackee.OnKilled = p => kills++;
+
+                for (int i = 0; i < 3; i++)
+                    h.Send(11, Msgs.OnCollision, 22u);
+                h.Step(0);
+                Assert.Equal(0, attackee.HitPoints);
+                Assert.Equal(1, kills);
+            });
+        }
+
+        [Fact]
+        public void SetOverOnTheServerRaisesTheOverEventOnce()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                h.Send(1, Msgs.CreateGameStage, 2u);
+                h.Step(0);
+                var stage = World.Instance.GameStage;
+                int overs = 0;
+                stage.OnOverEvent += () => overs++;
+
+                stage.SetOver();
+                stage.SetOver();
+                Assert.True(stage.IsOver);
+                Assert.Equal(1, overs);
+            });
+        }
+
+        [Fact]
+        public void WorkerRunsItsTasksOnceEachAfterAnAbortOrAClear()
+        {
+            ServerHarness.Run(h =>
+            {
+                h.StartWorld();
+                var worker = new Worker();
+                int first = 0, second = 0;
+                worker.AddTask(p => { first++; return 1; });
+                worker.AddTask(p => { second++; return 1; });
+                h.Step(0.5f);
+                worker.AbortCurrentTask();
+                h.Step(4);
+                Assert.Equal(1, first);
+                Assert.Equal(4, second);
+
+                // A task that empties the queue and then reports itself done.
+                worker.ClearTasks();
+                worker.AddTask(p => { worker.ClearTasks(); return -1; });
+                h.Step(1);
+                Assert.True(worker.IsWorkerIdle);
+            });
+        }
+
         class FailingProcessor : MsgProcessor
         {
             public readonly List<int> Handled = new List<int>();

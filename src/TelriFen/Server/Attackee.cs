@@ -23,9 +23,9 @@ namespace TelriFen.Server
 
 		public float HitPoints { get; private set; }
 		/// <summary>
-		/// Zero hit points still counts as alive here, though Damage treats zero or less as a kill.
+		/// Zero hit points or less is dead, as Damage treats it as a kill.
 		/// </summary>
-		public bool IsAlive { get { return this.HitPoints >= 0; } }
+		public bool IsAlive { get { return this.HitPoints > 0; } }
 
 		public void Damage(DamageParams p)
 		{

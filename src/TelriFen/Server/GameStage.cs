@@ -36,6 +36,8 @@ namespace TelriFen.Server
 					// With no network id yet the stage changes locally without a message.
 					if (IdNetwork != 0)
 						Send(Msgs.SetGameStage, stage);
+					if (stage == GameStages.Over)
+						OnStageOver();
                 }
             }
         }

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace TelriFen.Server
 {
     /// <summary>
-    /// Runs queued tasks one at a time. Only the task at the head of the queue is ever registered
-    /// with Timeline.
+    /// Runs queued tasks one at a time. The worker has at most one event in Timeline, and it runs
+    /// whichever task is at the head of the queue.
     /// </summary>
     public class Worker : BaseObj
     {
@@ -54,7 +54,8 @@ namespace TelriFen.Server
 
         public bool IsInTimeline
         {
-            get { return tasks.Count > 0; }
+            get;
+            private set;
         }
 
         public bool IsWorkerIdle
@@ -72,8 +73,8 @@ namespace TelriFen.Server
         {
             var entry = new TaskEntry() { OnTask = onTask, OnAbort = onAbort, Tag = tag };
             tasks.Enqueue(entry);
-            // Only the first entry starts the timeline event. Later entries wait until the head is
-            // dequeued, so tasks never overlap.
+            // Only the first entry starts the timeline event, unless one is still scheduled. Later
+            // entries wait until the head is dequeued, so tasks never overlap.
             if (tasks.Count == 1)
             {
                 StartNextTask();
@@ -82,8 +83,9 @@ namespace TelriFen.Server
 
         private void StartNextTask()
         {
-            if (tasks.Count > 0)
+            if (tasks.Count > 0 && !IsInTimeline)
             {
+                IsInTimeline = true;
                 Timeline.AddEvent(EventHandler);
             }
         }
@@ -103,7 +105,8 @@ namespace TelriFen.Server
         }
 
         /// <summary>
-        /// Aborts the head task and starts the next queued one. Does nothing on an empty queue.
+        /// Aborts the head task; the next queued one runs when the worker's event comes due. Does
+        /// nothing on an empty queue.
         /// </summary>
         public void AbortCurrentTask()
         {
@@ -118,7 +121,7 @@ namespace TelriFen.Server
         private void OnTaskDonePrivate(TaskEntry taskDone)
         {
             // dequeue the task done.
-            var taskInQueue = tasks.Peek();
+            var taskInQueue = tasks.Count > 0 ? tasks.Peek() : null;
             // Dequeue only when the finished entry is still the head, so a queue changed during
             // the callback doesn't lose another task.
             if (taskInQueue == taskDone)
@@ -130,10 +133,12 @@ namespace TelriFen.Server
 
         /// <summary>
         /// A negative value from the task marks it done and moves to the next task. Any other value
-        /// is handed back to the timeline unchanged.
+        /// is handed back to the timeline unchanged, unless the task started a new event.
         /// </summary>
         private float EventHandler()
         {
+            // The timeline has taken this event out to run it.
+            IsInTimeline = false;
             if (tasks.Count > 0)
             {
                 var taskEntry = tasks.Peek();
@@ -142,8 +147,9 @@ namespace TelriFen.Server
                 {
                     OnTaskDonePrivate(taskEntry);
                 }
-                else
+                else if (!IsInTimeline)
                 {
+                    IsInTimeline = true;
                     return time;
                 }
             }
