@@ -117,9 +117,7 @@ namespace TelriFen
 			mopubActive = Core.Convert.ToInt(node.InnerText, 0) == 1 ? true : false;
 		}
 		
-		// Reads the tag "Kaliya", but WriteProfileInfo writes "Kalia", so this flag keeps its
-		// current value after a save and reload.
-		elemList = doc.GetElementsByTagName("Kaliya");
+		elemList = doc.GetElementsByTagName("Kalia");
 		foreach (XmlNode node in elemList)
 		{
 			kalia = Core.Convert.ToInt(node.InnerText, 0) == 1 ? true : false;;
@@ -127,9 +125,7 @@ namespace TelriFen
 		elemList = doc.GetElementsByTagName("Raju");
 		foreach (XmlNode node in elemList)
 		{
-			// True only when the stored value is 2, while WriteProfileInfo writes 1 or 0, so a
-			// saved true reads back as false.
-			raju = Core.Convert.ToInt(node.InnerText, 0) == 2 ? true : false;;
+			raju = Core.Convert.ToInt(node.InnerText, 0) == 1 ? true : false;;
 		}
 		elemList = doc.GetElementsByTagName("CurrentRunner");
 		foreach (XmlNode node in elemList)

@@ -50,5 +50,20 @@ namespace Game.Tests
             Assert.Equal(14f, reread.GetDuration(UpgradeType.DoubleBonus));
             Assert.Equal(UpgradeLevel.Zero, reread.GetUpgradeLevel(UpgradeType.LaddooBlaster));
         }
+
+        [Fact]
+        public void ProfileKeepsTheKaliaAndRajuFlagsThroughAReadAndASave()
+        {
+            string file = Path.Combine(folder, "profiledata.xml");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(file, "<root><Kalia>1</Kalia><Raju>1</Raju></root>");
+
+            var profile = new ProfileInfo();
+            profile.ReadProfileInfo();
+            profile.WriteProfileInfo();
+            string saved = File.ReadAllText(file);
+            Assert.Contains("<Kalia>1</Kalia>", saved);
+            Assert.Contains("<Raju>1</Raju>", saved);
+        }
     }
 }
