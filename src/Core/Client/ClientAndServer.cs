@@ -562,10 +562,14 @@ namespace Core.Client
         {
             if (this.threadLocalModeServer != null)
             {
-                // Abort stops the server thread wherever it happens to be. In single-threaded mode
-                // nothing is stopped here, and the OnUpdate subscription stays in place.
+                // Abort stops the server thread wherever it happens to be.
                 this.threadLocalModeServer.Abort();
                 this.threadLocalModeServer = null;
+            }
+            else
+            {
+                // In single-threaded mode the server runs from the client's update event.
+                ClientMain.Instance.OnUpdate -= this.UpdateSingleThreadedMode;
             }
 
         }

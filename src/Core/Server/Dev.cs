@@ -110,7 +110,8 @@ namespace Core.Server
 
             // The value is compared by reference, so a boxed number counts as changed on every
             // call even if it is equal.
-            entry.Dirty = newEntry || entry.Variable != variable || entry.ValueDisplayed != value;
+            // A change still waiting for its send stays dirty.
+            entry.Dirty = entry.Dirty || newEntry || entry.Variable != variable || entry.ValueDisplayed != value;
             entry.Variable = variable;
             entry.ValueDisplayed = value;
 
@@ -180,10 +181,11 @@ namespace Core.Server
             {
                 return this.countFrames != -1;
             }
-            // Any assignment, including false, turns FPS on, and it can never be turned off again.
             set
             {
-                if (this.countFrames == -1)
+                if (!value)
+                    this.countFrames = -1;
+                else if (this.countFrames == -1)
                 {
                     this.countFrames = 0;
                     this.timeFpsStart = Now;
@@ -273,7 +275,7 @@ namespace Core.Server
                 entry = new LineEntry();
             }
 
-            entry.Dirty = newEntry || entry.Start != start || entry.End != end || entry.Thickness != thicknessPixels || entry.Color != color;
+            entry.Dirty = entry.Dirty || newEntry || entry.Start != start || entry.End != end || entry.Thickness != thicknessPixels || entry.Color != color;
             entry.Start = start;
             entry.End = end;
             entry.Color = color;
