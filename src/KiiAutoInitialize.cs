@@ -38,6 +38,7 @@ public class KiiAutoInitialize : ScriptableObject {
         Kii.Initialize(appId, appKey, appSite);
 
         KiiAnalytics.Site analyticsAppSite = instance.GetAnalyticsAppSiteValue();
+        KiiAnalytics.Initialize(appId, appKey, analyticsAppSite, instance.GetDeviceID());
     }
 
     /// <summary>

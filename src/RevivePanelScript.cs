@@ -86,6 +86,7 @@ public class RevivePanelScript : MonoBehaviour {
 		TweenPosition.Begin(scr_testCode.optionsCentralPanel.gameObject, 1, new Vector3(0, 1600, 0));
 		TweenPosition.Begin(scr_testCode.creditsCentralPanel.gameObject, 1, new Vector3(0, 1600, 0));
 		TweenPosition.Begin(scr_testCode.store.gameObject, 1, new Vector3(0, 1600, 0));
+		TweenPosition.Begin(scr_testCode.achievementsCentralPanel.gameObject, 1, new Vector3(0, 1600, 0));
 		
 		scr_testCode.leaderboard.GetComponent<UIBouncer>().StartBouce();
 		scr_testCode.achievementsCentralPanel.GetComponent<UIBouncer>().StartBouce();
@@ -160,7 +161,7 @@ public class RevivePanelScript : MonoBehaviour {
 							KiiObj2["Device ID"] = Device_Id;
 							KiiObj2 ["Date"] = DateTime.Now.ToString("MM/dd/yyyy");
 							KiiObj2.Save((obj,e2)=>{
-								Debug.Log("Saving score...");
+								Debug.Log(e2 == null ? "Saving score..." : "Saving score failed: " + e2);
 								});
 						}
 					});
@@ -319,6 +320,8 @@ public class RevivePanelScript : MonoBehaviour {
 				week_count = 0;
 				month_count = 0;
 				PlayerPrefs.SetInt("Count",count);
+				PlayerPrefs.SetInt("week_count",week_count);
+				PlayerPrefs.SetInt("month_count",month_count);
 			}
 			
 		}
@@ -361,6 +364,7 @@ public class RevivePanelScript : MonoBehaviour {
 					KiiUser.PushInstallation().Install(pushToken, deviceType, (Exception e3) => {
 						// Installed
 						if (e3 != null) {
+							Debug.Log("#####failed to Install" + e3);
 						}
 						else {
 							Debug.Log("##### Installed" + e3);

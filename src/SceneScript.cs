@@ -35,14 +35,14 @@ public class SceneScript : MonoBehaviour
         KiiCorp.Cloud.Storage.Kii.Initialize("YOUR_KII_APP_ID", "YOUR_KII_APP_KEY", KiiCorp.Cloud.Storage.Kii.Site.JP);
         // Initialize KiiAnalytics
 	    this.deviceID = SystemInfo.deviceUniqueIdentifier;
-	    // Analytics is tagged with the device identifier, the same value used below as username
-	    // and password.
+	    // Analytics is tagged with the device identifier, the same value used below as username.
 	    KiiCorp.Cloud.Analytics.KiiAnalytics.Initialize("YOUR_KII_APP_ID",
 	   "YOUR_KII_APP_KEY", KiiCorp.Cloud.Analytics.KiiAnalytics.Site.JP , this.deviceID);
 
         registTest(deviceID);
-	    // Login to the anonymous account
-	    KiiUser.LogIn(this.deviceID, this.deviceID, (KiiUser loggedInUser, Exception e) =>
+	    // Login to the anonymous account; a user registered before "KiiPassword" was kept has the
+	    // device id as password.
+	    KiiUser.LogIn(this.deviceID, PlayerPrefs.GetString("KiiPassword", this.deviceID), (KiiUser loggedInUser, Exception e) =>
         {
             if (e != null)
             {
@@ -71,8 +71,9 @@ public class SceneScript : MonoBehaviour
         {
             KiiUser.Builder builder = KiiUser.BuilderWithName(deviceID);
             KiiUser user = builder.Build();
-            // The password is the device id, matching the login in Start.
-            user.Register(deviceID);
+            // The password is a random secret kept on the device, read back by the login in Start.
+            PlayerPrefs.SetString("KiiPassword", Guid.NewGuid().ToString("N"));
+            user.Register(PlayerPrefs.GetString("KiiPassword"));
             PlayerPrefs.SetString("MainDeviceID", deviceID);
             PlayerPrefs.Save();
         }

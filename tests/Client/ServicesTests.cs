@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json;
 using Example;
 using KiiCorp.Cloud.Storage;
@@ -41,7 +43,9 @@ namespace Client.Tests
             Assert.Equal(device, PlayerPrefs.GetString("MainDeviceID"));
             Assert.DoesNotContain("Kii: registered user", start);
             Assert.DoesNotContain("already registered", start);
-            Assert.Single(Records("kii_users.json"), u => u.GetProperty("name").GetString() == device);
+            // The password kept for the user is not the device id, which analytics also carries.
+            string deviceHash = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(device)));
+            Assert.Single(Records("kii_users.json"), u => u.GetProperty("name").GetString() == device && u.GetProperty("passwordHash").GetString() != deviceHash);
             Assert.Equal("YOUR_KII_APP_ID", KiiAutoInitialize.Instance.GetAppId(null));
             Assert.Equal(Kii.Site.JP, KiiAutoInitialize.Instance.GetAppSiteValue());
 
@@ -131,7 +135,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void ANewDayMovesTheDaysSessionsIntoTheWeekAndMonth()
+        public void ANewDayMovesTheDaysSessionsIntoTheWeekAndMonthAndAGapOfDaysResetsTheStreaks()
         {
             PlayerPrefs.SetString("Today_Date", DateTime.Now.AddDays(-1).ToString());
             PlayerPrefs.SetInt("SessionCount", 3);
@@ -145,6 +149,12 @@ namespace Client.Tests
             Assert.Equal(13, PlayerPrefs.GetInt("MonthSessionCount"));
             Assert.Equal(3, PlayerPrefs.GetInt("week_count"));
             Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Convert.ToDateTime(PlayerPrefs.GetString("Today_Date")).ToString("yyyy-MM-dd"));
+
+            PlayerPrefs.SetString("Today_Date", DateTime.Now.AddDays(-10).ToString());
+            PlayerPrefs.SetInt("month_count", 5);
+            ClientBoot.FreshScene();
+            Assert.Equal(0, PlayerPrefs.GetInt("week_count"));
+            Assert.Equal(0, PlayerPrefs.GetInt("month_count"));
         }
 
         static string DataFile(string name)
