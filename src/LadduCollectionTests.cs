@@ -114,17 +114,17 @@ public class LadduCollectionTests : MonoBehaviour
 			ladduSign = yellow;
 		}
 
-		// Lanes are matched exactly against 0, 2.5 and -2.5. Any other x leaves the icon where it
-		// was.
-		if(cbPos.x == 0)
+		// The lane nearest to x (0, 2.5 or -2.5) is taken, so a pick between lanes still starts
+		// from one.
+		if(cbPos.x > -1.25f && cbPos.x < 1.25f)
 		{
 			ladduSign.localPosition = ladduCenter;
 		}
-		else if(cbPos.x == 2.5f)
+		else if(cbPos.x > 0)
 		{
 			ladduSign.localPosition = ladduRight;
 		}
-		else if(cbPos.x == -2.5f)
+		else if(cbPos.x < 0)
 		{
 			ladduSign.localPosition = ladduLeft;
 		}

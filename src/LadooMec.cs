@@ -56,8 +56,10 @@ public class LadooMec : MonoBehaviour {
 
 	public void AddLaddoosOnAbility()
 	{
-			// Moves the pending combo count into the total and starts a fresh streak.
-			AddLaddoos(LaddoosCombo);
+			// Moves the pending combo count into the total and starts a fresh streak; an active
+			// combo has already added its laddoos pick by pick.
+			if (!bComboActive)
+				AddLaddoos(LaddoosCombo);
 		LaddoosCombo = 0;
 		bComboActive = false;
 	}

@@ -51,11 +51,11 @@ public class PickUpScript : MonoBehaviour {
 				destructionFx = Instantiate (PfDestructionFx, transform.position, Quaternion.Euler(0,0,0)) as GameObject;
 		}   
  		// Unity adds "(Clone)" to the names of instantiated objects, so these match the spawned
- 		// effect.
- 		if (destructionFx.gameObject.name == "DoublebonusExplose_Y(Clone)") {
+ 		// effect; a pickup without an effect has none to match.
+ 		if (destructionFx != null && destructionFx.gameObject.name == "DoublebonusExplose_Y(Clone)") {
 			MainGameX.Disablemess=true;
 		} 
-		if (destructionFx.gameObject.name == "TntExplose_Y(Clone)") {
+		if (destructionFx != null && destructionFx.gameObject.name == "TntExplose_Y(Clone)") {
 			MainGameX.Disablemess=true;
 		} 
  		StartCoroutine(Explode());

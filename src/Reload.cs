@@ -35,7 +35,8 @@ public class Reload : MonoBehaviour {
     {
         if (reloadtimer)
         {
-            // Runs only while ReloadtimeTrue has set the flag; the wait below clears it.
+            // Runs once for each ReloadtimeTrue: the flag is cleared here, so one wait runs.
+            reloadtimer = false;
             StartCoroutine(ReloadTimerCheck());
 
         }

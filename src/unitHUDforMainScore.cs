@@ -11,7 +11,8 @@ public class unitHUDforMainScore : MonoBehaviour
     void Start()
     {
         initalPos = gameObject.transform.localPosition;
-        CurrentLaddos.text = "0";
+        // Start runs after the first OnEnable, so it shows the same total rather than 0.
+        CurrentLaddos.text = LadooMec.TotalLaddoos.ToString();
     }
 
     // Update is called once per frame

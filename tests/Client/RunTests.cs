@@ -354,6 +354,11 @@ namespace Client.Tests
             Assert.True(Shown("ReloadPanel/Loading"));
             Assert.True(Shown("ReloadPanel/BtnDiwaliBlast") != Shown("ReloadPanel/BtnBangBang"));
             Wait(3.2f);
+            // A later reload, as BtnPlayAgain starts it, keeps its loading state for its own 3 s.
+            Reload.ref_reload.ReloadtimeTrue();
+            Wait(1);
+            Assert.True(Shown("ReloadPanel/Loading"));
+            Wait(2.3f);
             Program.Execute("click ReloadPanel/BtnReload");
             Wait(0.5f);
             Assert.True(Game.IsGameRunning && At.z < 10);
@@ -368,7 +373,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void CombosBuildFromThreeBreakOnAColourChangeAndDecayEveryTenSeconds()
+        public void CombosBuildFromThreeBreakOnAColourChangeDecayEveryTenSecondsAndTheCarpetAddsNoneAgain()
         {
             Play(tutorial: false);
             Program.Execute("swipe left");
@@ -397,6 +402,32 @@ namespace Client.Tests
             Assert.Equal(4, LadooMec.LaddoosCombo);
             Assert.Equal(4, LadooMec.MainScore);
             Assert.Equal(10, LadooMec.TotalLaddoos);
+
+            // The combo's laddoos are in the total already when the carpet takes the combo.
+            Program.Execute("click BtnCarpet");
+            Assert.True(Hero.IsMagnetAttached);
+            Assert.Equal(10, LadooMec.TotalLaddoos);
+        }
+
+        [Fact]
+        public void APickupWithoutAnEffectIsCollectedWithoutAnError()
+        {
+            Play(tutorial: false);
+            GameObject.Find("Track/DoubleBonus").GetComponent<PickUpScript>().PfDestructionFx = null;
+            var errors = new StringWriter();
+            TextWriter stderr = Console.Error;
+            Console.SetError(errors);
+            try
+            {
+                SkipTo(115);
+                Wait(1);
+            }
+            finally
+            {
+                Console.SetError(stderr);
+            }
+            Assert.True(Hero.IsDoubleBonusAttached);
+            Assert.DoesNotContain("PickUpScript", errors.ToString());
         }
 
         [Fact]
