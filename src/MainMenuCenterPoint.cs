@@ -77,20 +77,20 @@ public class MainMenuCenterPoint : MonoBehaviour
 		// not protect these lines.
 		m_MenuOpen = m_MenuAnim["MenuOpen"];
 		m_MenuOpen.layer = 0;
-		// PingPong keeps the open and close clips cycling instead of stopping at their last frame.
-		m_MenuOpen.wrapMode = WrapMode.PingPong;
+		// The open and close clips play once and stop, like the ones below.
+		m_MenuOpen.wrapMode = WrapMode.Once;
 		m_MenuOpen.normalizedTime = 0.0f;
 		m_MenuOpen.speed = 1.0f;
 		
 		m_MenuClose = m_MenuAnim["MenuClose"];
 		m_MenuClose.layer = 0;
-		m_MenuClose.wrapMode = WrapMode.PingPong;
+		m_MenuClose.wrapMode = WrapMode.Once;
 		m_MenuClose.normalizedTime = 0.0f;
 		m_MenuClose.speed = 1.0f;
 		
 		m_MenuInit = m_MenuAnim["MenuInit"];
 		m_MenuInit.layer = 0;
-		// Init and section clips play once and stop.
+		// Init and section clips play once and stop too.
 		m_MenuInit.wrapMode = WrapMode.Once;
 		m_MenuInit.normalizedTime = 0.0f;
 		m_MenuInit.speed = 1.0f;

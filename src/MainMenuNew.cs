@@ -259,8 +259,8 @@ public class MainMenuNew : MonoBehaviour
     #endregion
     #region OPEN ACHIEVEMENTS
     /// <summary>
-    /// Only shows and bounces the achievements panel; the other panels are not slid away or
-    /// stopped.
+    /// Shows and bounces the achievements panel and slides the others away; the anchors are left
+    /// as they are.
     /// </summary>
     public void EnableAchievements()
     {
@@ -271,6 +271,27 @@ public class MainMenuNew : MonoBehaviour
 
         scr_testCode.achievementsCentralPanel.GetComponent<UIBouncer>().enabled = true;
         scr_testCode.achievementsCentralPanel.GetComponent<UIBouncer>().StartBouce();
+
+        TweenPosition.Begin(scr_testCode.UpgradesCentralPanel.gameObject, 1f, new Vector3(0, 1600f, 0));
+        TweenPosition.Begin(scr_testCode.leaderboard.gameObject, 1f, new Vector3(0, 1600f, 0));
+        TweenPosition.Begin(scr_testCode.store.gameObject, 1f, new Vector3(0, 1600f, 0));
+        TweenPosition.Begin(scr_testCode.characterCentralPanel.gameObject, 1f, new Vector3(0, 1600f, 0));
+        TweenPosition.Begin(scr_testCode.optionsCentralPanel.gameObject, 1f, new Vector3(0, 1600f, 0));
+        TweenPosition.Begin(scr_testCode.creditsCentralPanel.gameObject, 1f, new Vector3(0, 1600f, 0));
+
+        scr_testCode.leaderboard.GetComponent<UIBouncer>().StartBouce();
+        scr_testCode.store.GetComponent<UIBouncer>().StartBouce();
+        scr_testCode.UpgradesCentralPanel.GetComponent<UIBouncer>().StartBouce();
+        scr_testCode.optionsCentralPanel.GetComponent<UIBouncer>().StartBouce();
+        scr_testCode.characterCentralPanel.GetComponent<UIBouncer>().StartBouce();
+        scr_testCode.creditsCentralPanel.GetComponent<UIBouncer>().StartBouce();
+
+        scr_testCode.leaderboard.GetComponent<UIBouncer>().enabled = false;
+        scr_testCode.store.GetComponent<UIBouncer>().enabled = false;
+        scr_testCode.UpgradesCentralPanel.GetComponent<UIBouncer>().enabled = false;
+        scr_testCode.optionsCentralPanel.GetComponent<UIBouncer>().enabled = false;
+        scr_testCode.characterCentralPanel.GetComponent<UIBouncer>().enabled = false;
+        scr_testCode.creditsCentralPanel.GetComponent<UIBouncer>().enabled = false;
     }
     #endregion
     #region OPEN UPGRADES

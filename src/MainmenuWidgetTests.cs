@@ -170,11 +170,12 @@ public class MainmenuWidgetTests : UnityEngine.MonoBehaviour {
     }
     
     /// <summary>
-    /// Raju's panel is not toggled here, only Bheem's and Kalia's.
+    /// Bheem's, Kalia's and Raju's panels are toggled together.
     /// </summary>
     public static void TogglePlayerProfile(bool flag) {        
         ToggleChotaBheemPlayerProfile(flag);
         ToggleKaliyaPlayerProfile(flag);
+        ToggleRajuPlayerProfile(flag);
         // The background buttons follow the "Character" group and are never toggled when that
         // group cannot be found.
         if ((bool)playerProfileGroup) {

@@ -193,6 +193,20 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void AchievementsOpenedOverAnotherTabSlideThatTabAway()
+        {
+            ClientBoot.FreshScene();
+            Program.Execute("click BtnOptions");
+            Program.Execute("wait 1.5");
+            Program.Execute("click BtnAchievements");
+            Program.Execute("wait 1.5");
+            GameObject options = GameObject.Find("OptionsPanel");
+            Assert.False(Scene.OnScreen(options.transform));
+            Assert.False(options.GetComponent<UIBouncer>().enabled);
+            Assert.True(Scene.OnScreen(GameObject.Find("Achievements").transform));
+        }
+
+        [Fact]
         public void CompletedAchievementsAreSavedAndLoadedBack()
         {
             ClientBoot.FreshScene();
