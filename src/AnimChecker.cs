@@ -52,9 +52,9 @@ public class AnimChecker : MonoBehaviour {
 			index = 0;
 		}
 		
-		// A null slot or a missing Animation component skips playback, and index does not advance,
-		// so the same null slot is hit again on the next tap.
-		if(animation && testAnims[index] != null){
+		// A null slot, an empty list or a missing Animation component skips playback, and index does
+		// not advance, so the same null slot is hit again on the next tap.
+		if(animation && index < testAnims.Length && testAnims[index] != null){
 
 			animation.clip = testAnims[index];
 			animation.Play(testAnims[index].name);
@@ -68,7 +68,7 @@ public class AnimChecker : MonoBehaviour {
 
 		// Index has already advanced, so the number shown is one past the clip's slot. For
 		// example, after playing testAnims[0] it shows "1 : name".
-		info = index +" : "+ animation.clip.name + repeatInfo;
+		info = index +" : "+ (animation && animation.clip ? animation.clip.name : "") + repeatInfo;
 
 	}
 

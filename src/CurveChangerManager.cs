@@ -49,10 +49,10 @@ public class CurveChangerManager : MonoBehaviour {
 
         while(true) {
             StopCoroutine("DecCurve");
-            StartCoroutine(IncCurve());
+            StartCoroutine("IncCurve");
             yield return new WaitForSeconds(Random.Range(minTime, maxTime));
             StopCoroutine("IncCurve");
-            StartCoroutine(DecCurve());
+            StartCoroutine("DecCurve");
             yield return new WaitForSeconds(Random.Range(minTime, maxTime));
             yield return null;
         }

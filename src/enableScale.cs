@@ -71,9 +71,12 @@ public class enableScale : MonoBehaviour {
 	public void OnClick()
 	{
 		// Any height other than fully expanded starts expanding, including a click in the middle
-		// of a collapse.
+		// of a collapse, which ends the collapse and takes back its collider's growth first.
 		if(sprite.height != tempScaleY + 70)
 		{
+			if(deactivateScaling)
+				boxCollider.size = new Vector3(boxCollider.size.x, boxCollider.size.y - 70, boxCollider.size.z);
+			deactivateScaling = false;
 			activateScaling = true;
 			descrPanel.gameObject.SetActive(false);
 		}

@@ -50,9 +50,10 @@ public class hurdlemove : MonoBehaviour {
 			// Speed is in units per frame along local back.
 			hurdleobject.transform.Translate(Vector3.back*Speed);
 			
+			// Past stopPosition the step is taken back, so the hurdle stays there.
 			if(hurdleobject.transform.localPosition.z < stopPosition)
 			{
-				hurdleobject.transform.Translate(Vector3.zero);
+				hurdleobject.transform.Translate(Vector3.forward*Speed);
 				 
 				Debug.Log(move);
 			}

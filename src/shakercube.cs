@@ -4,7 +4,7 @@ using TelriFen.Client;
 public class shakercube : MonoBehaviour {
 	
 	private GameObject shakecube;
-	private float shakescale;
+	private float shakescale = 0.1f;
 	
 	
 	// Use this for initialization
@@ -23,8 +23,6 @@ public class shakercube : MonoBehaviour {
 		// Placed 14 units ahead of the player on z.
 		shakecube.transform.position = new Vector3(MainGameX.Instance.Human.GameObject.transform.position.x, MainGameX.Instance.Human.GameObject.transform.position.y,
 			MainGameX.Instance.Human.GameObject.transform.position.z +14);
-		
-		Object.Destroy (shakecube);
 	}
 	
 	void OnTriggerEnter( Collider collider)

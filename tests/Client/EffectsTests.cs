@@ -1,4 +1,5 @@
 using Example;
+using TelriFen.Client;
 using UnityEngine;
 using Xunit;
 
@@ -25,11 +26,49 @@ namespace Client.Tests
         }
 
         /// <summary>
-        /// E2: a click on the row grows its sprite and collider by 70 and shows the description
-        /// after the growth; a second click hides it at once and shrinks both back.
+        /// E1: the hurdle stays at its stop position once it reaches it; the shaker cube rides 14
+        /// ahead of the runner.
         /// </summary>
         [Fact]
-        public void ExpandRowGrowsShowsItsDescriptionAndCollapses()
+        public void TheHurdleStopsAtItsStopPositionAndTheShakerCubeRidesAheadOfTheRunner()
+        {
+            ClientBoot.FreshScene();
+            Transform hurdle = GameObject.Find("Effects/Hurdle").transform;
+            float stop = hurdle.localPosition.z - 1;
+            hurdle.GetComponent<hurdlemove>().stopPosition = stop;
+
+            Program.Execute("wait 1.5");
+            Assert.InRange(hurdle.localPosition.z, stop - 0.01f, stop + 0.06f);
+            GameObject shaker = GameObject.Find("Effects/ShakerCube");
+            Assert.NotNull(shaker);
+            Assert.Equal(MainGameX.Instance.Human.GameObject.transform.position.z + 14, shaker.transform.position.z);
+        }
+
+        /// <summary>
+        /// E1: a ramp still under way when its phase ends stops, so the curve turns back.
+        /// </summary>
+        [Fact]
+        public void TheCurveTurnsBackWhenItsPhaseEndsMidRamp()
+        {
+            ClientBoot.FreshScene();
+            var curves = GameObject.Find("_CurveChangeManager").GetComponent<CurveChangerManager>();
+            curves.speed = 0.2f;
+            curves.minTime = curves.maxTime = 1;
+            curves.Reset();
+
+            Program.Execute("wait 1.2");
+            float turned = curves.Curvature;
+            Program.Execute("wait 0.5");
+            Assert.True(curves.Curvature < turned - 0.0001f);
+        }
+
+        /// <summary>
+        /// E2: a click on the row grows its sprite and collider by 70 and shows the description
+        /// after the growth; a second click hides it at once and shrinks both back; a click while
+        /// it shrinks grows it again.
+        /// </summary>
+        [Fact]
+        public void ExpandRowGrowsShowsItsDescriptionCollapsesAndRegrowsMidCollapse()
         {
             ClientBoot.FreshScene();
             GameObject row = GameObject.Find("Effects/ExpandRow");
@@ -46,6 +85,16 @@ namespace Client.Tests
             Program.Execute("wait 0.6");
             Assert.Equal(100, row.GetComponent<UISprite>().height);
             Assert.Equal(100, row.GetComponent<BoxCollider>().size.y);
+
+            Program.Execute("click Effects/ExpandRow");
+            Program.Execute("wait 0.6");
+            Program.Execute("click Effects/ExpandRow");
+            Program.Execute("wait 0.1");
+            Program.Execute("click Effects/ExpandRow");
+            Program.Execute("wait 0.6");
+            Assert.Equal(170, row.GetComponent<UISprite>().height);
+            Assert.Equal(170, row.GetComponent<BoxCollider>().size.y);
+            Assert.True(description.activeSelf);
         }
     }
 }
