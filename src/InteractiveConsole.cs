@@ -67,6 +67,7 @@ public sealed class InteractiveConsole : MonoBehaviour
 	public GUIStyle textStyle = new GUIStyle();
 	public Vector2 scrollPosition = Vector2.zero;
 	private int buttonHeight = 60;
+	private int friendsRetries = 0;
 	/// <summary>
 	/// Read once when the component is created, so later resolution or rotation changes do not
 	/// update it.
@@ -125,6 +126,7 @@ public sealed class InteractiveConsole : MonoBehaviour
         else
         {
             Util.Log("Logged in. ID: " + FB.UserId);
+            friendsRetries = 0;
             FB.API("/me?fields=id,first_name,friends.limit(100).fields(first_name,id)", HttpMethod.GET, APICallback);
 
             lastResponse = "Login was successful!";
@@ -138,13 +140,13 @@ public sealed class InteractiveConsole : MonoBehaviour
 
 
 	/// <summary>
-	/// Both branches keep result.Text, so an error response is parsed the same way. The name is
-	/// saved in PlayerPrefs under "fbname".
+	/// An error response holds no name and is left unparsed. The name is saved in PlayerPrefs
+	/// under "fbname".
 	/// </summary>
 	void UserCallBack (FBResult result)
 	{
 		if (result.Error != null)
-            get_data = result.Text ;
+            return;
 	    else
             get_data = result.Text ;
 		
@@ -161,12 +163,14 @@ public sealed class InteractiveConsole : MonoBehaviour
     void APICallback(FBResult result)
     {
         Util.Log("APICallback");
-        // Retries the same query after every error; a success needs nothing more here.
+        // Retries the same query after an error, up to 3 times a login; a success needs nothing
+        // more here.
         if (result.Error != null)
         {
             Util.LogError(result.Error);
             // Let's just try again
-            FB.API("/me?fields=id,first_name,friends.limit(100).fields(first_name,id)", HttpMethod.GET, APICallback);
+            if (friendsRetries++ < 3)
+                FB.API("/me?fields=id,first_name,friends.limit(100).fields(first_name,id)", HttpMethod.GET, APICallback);
             return;
         }
     }
@@ -403,6 +407,7 @@ public sealed class InteractiveConsole : MonoBehaviour
         tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         tex.Apply();
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
 
         var wwwForm = new WWWForm();
         wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");
