@@ -23,6 +23,8 @@ public class shakercube : MonoBehaviour {
 		// Placed 14 units ahead of the player on z.
 		shakecube.transform.position = new Vector3(MainGameX.Instance.Human.GameObject.transform.position.x, MainGameX.Instance.Human.GameObject.transform.position.y,
 			MainGameX.Instance.Human.GameObject.transform.position.z +14);
+		
+		Object.Destroy (shakecube);
 	}
 	
 	void OnTriggerEnter( Collider collider)

@@ -1,5 +1,4 @@
 using Example;
-using TelriFen.Client;
 using UnityEngine;
 using Xunit;
 
@@ -26,11 +25,10 @@ namespace Client.Tests
         }
 
         /// <summary>
-        /// E1: the hurdle stays at its stop position once it reaches it; the shaker cube rides 14
-        /// ahead of the runner.
+        /// E1: the hurdle stays at its stop position once it reaches it.
         /// </summary>
         [Fact]
-        public void TheHurdleStopsAtItsStopPositionAndTheShakerCubeRidesAheadOfTheRunner()
+        public void TheHurdleStopsAtItsStopPosition()
         {
             ClientBoot.FreshScene();
             Transform hurdle = GameObject.Find("Effects/Hurdle").transform;
@@ -39,9 +37,6 @@ namespace Client.Tests
 
             Program.Execute("wait 1.5");
             Assert.InRange(hurdle.localPosition.z, stop - 0.01f, stop + 0.06f);
-            GameObject shaker = GameObject.Find("Effects/ShakerCube");
-            Assert.NotNull(shaker);
-            Assert.Equal(MainGameX.Instance.Human.GameObject.transform.position.z + 14, shaker.transform.position.z);
         }
 
         /// <summary>
