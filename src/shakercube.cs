@@ -4,7 +4,7 @@ using TelriFen.Client;
 public class shakercube : MonoBehaviour {
 	
 	private GameObject shakecube;
-	private float shakescale;
+	private float shakescale = 0.1f;
 	
 	
 	// Use this for initialization
