@@ -448,7 +448,7 @@ namespace TelriFen.Client
 		#region "Main Menu Handlers"
 		
 		/// <summary>
-		/// The panel is activated whatever show is; false only sets the back flag.
+		/// Shows or hides the store panel; false also sets the back flag.
 		/// </summary>
 		public void ShowStore(bool show)
 		{
@@ -457,7 +457,7 @@ namespace TelriFen.Client
 				isClickedstoreback	=	true;
 			}
 
-			panelStore.gameObject.SetActive(true);
+			panelStore.gameObject.SetActive(show);
 		}
 		
 		public void ShowGameResult(bool show)
