@@ -479,8 +479,10 @@ public class MenuHomeX : GameComponentX {
                     mainmenuNew.charscript.BtnSelect.gameObject.SetActive(false);
                     mainmenuNew.charscript.BtnKSelect.gameObject.SetActive(false);
                     mainmenuNew.charscript.kaliChar.gameObject.SetActive(false);
+                    mainmenuNew.charscript.rajuChar.gameObject.SetActive(false);
                     mainmenuNew.charscript.chotaChar.gameObject.SetActive(true);
                     MainmenuWidgetTests.ToggleKaliyaPlayerProfile(false);
+                    MainmenuWidgetTests.ToggleRajuPlayerProfile(false);
                     MainmenuWidgetTests.ToggleChotaBheemPlayerProfile(true);
                 } else if (PlayerPrefs.GetString("SelectedChar") == "Kalia" && MainGameX.Instance.ProfileInfo.CurrentRunner() == 1) {
                     mainmenuNew.charscript.BtnLeft.gameObject.SetActive(true);
@@ -488,17 +490,22 @@ public class MenuHomeX : GameComponentX {
                     mainmenuNew.charscript.BtnKSelect.gameObject.SetActive(false);
                     mainmenuNew.charscript.BtnSelect.gameObject.SetActive(false);
                     mainmenuNew.charscript.kaliChar.gameObject.SetActive(true);
+                    mainmenuNew.charscript.rajuChar.gameObject.SetActive(false);
                     mainmenuNew.charscript.chotaChar.gameObject.SetActive(false);
                     MainmenuWidgetTests.ToggleKaliyaPlayerProfile(true);
+                    MainmenuWidgetTests.ToggleRajuPlayerProfile(false);
                     MainmenuWidgetTests.ToggleChotaBheemPlayerProfile(false);
                 } else if (PlayerPrefs.GetString("SelectedChar") == "Raju" && MainGameX.Instance.ProfileInfo.CurrentRunner() == 2) {
                     mainmenuNew.charscript.BtnLeft.gameObject.SetActive(true);
                     mainmenuNew.charscript.BtnRight.gameObject.SetActive(false);
                     mainmenuNew.charscript.BtnKSelect.gameObject.SetActive(false);
                     mainmenuNew.charscript.BtnSelect.gameObject.SetActive(false);
+                    mainmenuNew.charscript.BtnRajuSelect.gameObject.SetActive(false);
                     mainmenuNew.charscript.rajuChar.gameObject.SetActive(true);
+                    mainmenuNew.charscript.kaliChar.gameObject.SetActive(false);
                     mainmenuNew.charscript.chotaChar.gameObject.SetActive(false);
                     MainmenuWidgetTests.ToggleRajuPlayerProfile(true);
+                    MainmenuWidgetTests.ToggleKaliyaPlayerProfile(false);
                     MainmenuWidgetTests.ToggleChotaBheemPlayerProfile(false);
                 } else {
                     if (mainmenuNew.charscript.BtnKSelect.gameObject.activeSelf || mainmenuNew.charscript.BtnRajuSelect.gameObject.activeSelf) {
