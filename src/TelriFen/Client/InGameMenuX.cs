@@ -32,8 +32,7 @@ namespace TelriFen.Client
             // it.
             fbint = GameObject.GetComponent<InteractiveConsole>();
             base.OnInitEnd();
-            // GameObject.Find returns null when no active object has this name; the main-menu
-            // button then uses this field.
+            // GameObject.Find returns null when no active object has this name.
             gamepalyMenupanel=GameObject.Find("Anchor - CenterRevive");
             UIButton = ComponentScript.GetComponentRequired<UIButton>();
         }
@@ -98,7 +97,8 @@ namespace TelriFen.Client
                     break;
 
                 case InGameMenuDef.ButtonTypes.BtnMainMenu:
-                  	gamepalyMenupanel.gameObject.SetActive(true);
+                    // The main menu's own lookup finds the anchor even while it is inactive.
+                    PaneManagerX.Instance.MainMenu.panelcancelReviveReplay.gameObject.SetActive(true);
                     PaneManagerX.Instance.MainMenu.panelCharacter.gameObject.SetActive(true);
                     PaneManagerX.Instance.MainMenu.panelLeaderboards.gameObject.SetActive(true);
                     MainPauseGame.Instance.mainpauseGame = false;
@@ -174,8 +174,8 @@ namespace TelriFen.Client
                     break;
                 case InGameMenuDef.ButtonTypes.BtnSfx:
                     // Unlike music, the sound choice is not written to UserSettingsInfo here; it
-                    // goes to setSound as val. If Sound is neither 0 nor 1, val keeps its last
-                    // value, which is 0 on first use.
+                    // goes to setSound as val. If Sound is neither 0 nor 1, it is applied unchanged.
+                    val = MainGameX.Instance.UserSettingsInfo.Sound;
                     if (MainGameX.Instance.UserSettingsInfo.Sound == 0)
                     {
                         val = 1;

@@ -101,6 +101,7 @@ namespace TelriFen.Client
       case OptionsDef.OptionsType.OptSound:
         // Only the exact values 0 and 1 toggle; a slider value in between leaves the setting and
         // marker unchanged.
+        val = MainGameX.Instance.UserSettingsInfo.Sound;
         if (MainGameX.Instance.UserSettingsInfo.Sound == 0.0f) {
           val = 1.0f;
           MainGameX.Instance.UserSettingsInfo.Sound = 1.0f;
@@ -119,8 +120,7 @@ namespace TelriFen.Client
           }
 
         }
-        // val keeps its previous value when Sound was neither 0 nor 1, so that earlier value is
-        // applied again.
+        // val is the unchanged setting when Sound was neither 0 nor 1, so it is applied again.
         MainGameX.Instance.setSound (val);
         break;
       case OptionsDef.OptionsType.BtnTutorial:
