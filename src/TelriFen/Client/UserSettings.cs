@@ -50,20 +50,23 @@ public class UserSettings
 	
 	#region Public Methods
 	/// <summary>
-	/// Setting through the properties marks the settings dirty even when only loading. Sensitivity
-	/// is neither read nor written.
+	/// Loaded and written settings match the player prefs, so both leave the settings clean.
 	/// </summary>
 	public void ReadDatafromPlayerPrefs()
 	{
 		Sound = ReadSoundFactor();
 		Music = ReadMusicFactor();
 		Tutorials = ReadTutorial();
+		Sensitivity = PlayerPrefs.HasKey("Sensitivity") ? PlayerPrefs.GetFloat("Sensitivity") : 1;
+		IsDirty = false;
 	}
 	public void WriteDatatoPlayerPrefs()
 	{
 		PlayerPrefs.SetFloat("Music", Music);
 		PlayerPrefs.SetFloat("Sound", Sound);
 		PlayerPrefs.SetInt("Tutorial", Tutorials ? 1 : 0);
+		PlayerPrefs.SetFloat("Sensitivity", Sensitivity);
+		IsDirty = false;
 	}
 	public float ReadMusicFactor()
 	{
