@@ -299,12 +299,12 @@ namespace TelriFen.Client
 		}
 		void displayButtons()
 		{
-			// Both sides read the same value, so the first test is never true and every frame
-			// hides BtnSelect.
+			// BtnSelect is runner 0's: it shows while runner 0 is on view and another runner is
+			// current.
 			int currentRunnerIndex = MainGameX.Instance.ProfileInfo.CurrentRunner();
-			if(MainGameX.Instance.ProfileInfo.CurrentRunner() != currentRunnerIndex)
+			if(Script.chotaChar.activeSelf && currentRunnerIndex != 0)
 				SelectButton(true);
-			else if(MainGameX.Instance.ProfileInfo.CurrentRunner() == currentRunnerIndex)
+			else
 				SelectButton(false);
 		} 
 	}
