@@ -47,6 +47,22 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void TheCharacterTabShowsOnlyTheSelectedRunnerAfterABrowse()
+        {
+            ClientBoot.FreshScene();
+            PlayerPrefs.SetString("SelectedChar", "Raju");
+            MainGameX.Instance.ProfileInfo.ChangeRunner(2);
+            Program.Execute("click BtnCharacter");
+            Program.Execute("click BtnCharacterLeft");
+            Program.Execute("click BtnCharacterRight");
+            Program.Execute("tap SpotPointer");
+            Program.Execute("wait 1.5");
+            Program.Execute("click BtnCharacter");
+            Assert.NotNull(GameObject.Find("Raju3D"));
+            Assert.Null(GameObject.Find("Kalia3D"));
+        }
+
+        [Fact]
         public void UpgradesChargeTheirCostAndSaversTwoHundredAndAReloadReadsThemBack()
         {
             ClientBoot.FreshScene();
@@ -128,6 +144,17 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void BackFromTheStoreHidesIt()
+        {
+            ClientBoot.FreshScene();
+            Program.Execute("click BtnStore");
+            Program.Execute("wait 1.5");
+            Program.Execute("tap SpotPointer");
+            Program.Execute("wait 1.5");
+            Assert.Null(GameObject.Find("StorePanel"));
+        }
+
+        [Fact]
         public void OptionsSaveMusicAndSoundAndOpenCreditsRateUsAndFacebook()
         {
             ClientBoot.FreshScene();
@@ -172,6 +199,16 @@ namespace Client.Tests
             Assert.Null(GameObject.Find("BtnMusic/sbPlus"));
             Assert.NotNull(GameObject.Find("BtnSound/sbPlus"));
             PlayerPrefs.SetFloat("Music", 1);
+        }
+
+        [Fact]
+        public void TheSensitivityIsSavedAndLoadedBack()
+        {
+            MainGameX.Instance.UserSettingsInfo.Sensitivity = 0.5f;
+            MainGameX.Instance.UserSettingsInfo.WriteDatatoPlayerPrefs();
+            var loaded = new UserSettings();
+            loaded.ReadDatafromPlayerPrefs();
+            Assert.Equal(0.5f, loaded.Sensitivity);
         }
 
         [Fact]
