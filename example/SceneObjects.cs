@@ -687,6 +687,7 @@ namespace Example
             c.BtnUpgradesKalia.SetActive(false);
             c.BtnAchievementsRaju.SetActive(false);
             c.BtnUpgradesRaju.SetActive(false);
+            Add<CharacterSelectionScript>(characterPanel, s => s.characters = new GameObject[0]);
         }
 
         static GameObject CharacterButton(CharacterScript.ButtonTypes type, string caption, float x, float y)

@@ -117,6 +117,7 @@ namespace TelriFen.Client
 			InitGameResults();
 			InitGameLeaderboards();
 			InitCharacterScreens();
+			InitCharacterSelection();
 			InitUpgradeScreens();
 			InitCreditsScreens();
 			// The wait screen is hidden only once every menu screen has been wired.
