@@ -117,6 +117,7 @@ namespace TelriFen.Client
 			InitGameResults();
 			InitGameLeaderboards();
 			InitCharacterScreens();
+			InitCharacterSelection();
 			InitUpgradeScreens();
 			InitCreditsScreens();
 			// The wait screen is hidden only once every menu screen has been wired.
@@ -448,7 +449,7 @@ namespace TelriFen.Client
 		#region "Main Menu Handlers"
 		
 		/// <summary>
-		/// The panel is activated whatever show is; false only sets the back flag.
+		/// Shows or hides the store panel; false also sets the back flag.
 		/// </summary>
 		public void ShowStore(bool show)
 		{
@@ -457,7 +458,7 @@ namespace TelriFen.Client
 				isClickedstoreback	=	true;
 			}
 
-			panelStore.gameObject.SetActive(true);
+			panelStore.gameObject.SetActive(show);
 		}
 		
 		public void ShowGameResult(bool show)
