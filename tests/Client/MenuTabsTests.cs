@@ -183,7 +183,7 @@ namespace Client.Tests
             Program.Execute("click BtnAchievements");
             Program.Execute("wait 1");
             var rows = GameObject.Find("Achievements/Table").transform.Cast<Transform>().Select(t => t.gameObject).Where(o => o.activeInHierarchy).ToList();
-            Assert.Equal(16, rows.Count);
+            Assert.Equal(17, rows.Count);
             Assert.Contains(rows, r => Text(r, "Title") == "Score Seeker" && Text(r, "Description") == "Get a score of 1,000,000." && Icon(r) == "Disabled");
             Assert.Contains(rows, r => Text(r, "Title") == "Laddoo Vault" && Icon(r) != "Disabled");
 

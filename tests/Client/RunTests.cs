@@ -175,6 +175,33 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void ALaneShiftEndsASlideAndAJumpOrSlideAskedForDuringTheOtherWaitsItsTurn()
+        {
+            Play(tutorial: false);
+            CapsuleCollider body = Hero.GameObject.GetComponent<CapsuleCollider>();
+            Program.Execute("swipe down");
+            Program.Execute("swipe left");
+            Wait(0.3f);
+            Assert.False(Game.Controller.IsSliding());
+            Assert.Equal(2, body.height);
+
+            Program.Execute("swipe up");
+            Program.Execute("swipe down");
+            Assert.True(Game.Controller.IsJumping() && !Game.Controller.IsSliding());
+            Assert.Equal(0.02f, body.height);
+            Wait(0.5f);
+            Assert.True(!Game.Controller.IsJumping() && Game.Controller.IsSliding());
+            Assert.Equal(0.7f, body.height);
+
+            Wait(1);
+            Program.Execute("swipe down");
+            Program.Execute("swipe up");
+            Wait(0.1f);
+            Assert.True(Game.Controller.IsJumping() && !Game.Controller.IsSliding());
+            Assert.Equal(0.02f, body.height);
+        }
+
+        [Fact]
         public void LaddoosCountOnTheHudAColourChangeBreaksTheComboAndAHundredInOneRunIsAnAchievement()
         {
             Play(tutorial: false);
@@ -192,9 +219,19 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void PlayingWithKaliaCompletesItsAchievement()
+        {
+            BaseObjX.World.Achievements.OnPlayedWithCharacter("Kalia");
+            Assert.Equal(AchievementStates.Completed, Game.AchievementsInfo.AchievementObjsMap[AchievementID.TotalGamePlayKalia].State);
+        }
+
+        [Fact]
         public void PowerUpsLastTheirDurationsAndTheCarpetNeedsAComboOfFour()
         {
             Play(tutorial: false);
+            Game.ActivateCarpet();
+            Wait(0.3f);
+            Assert.False(Game.Controller.IsFlying());
             SkipTo(105);
             Wait(0.6f);
             float blaster = Game.UpgradesInfo.GetDuration(UpgradeBase.UpgradeType.LaddooBlaster);

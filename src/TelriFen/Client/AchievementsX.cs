@@ -104,6 +104,7 @@ namespace TelriFen.Client
 				AchievementData.Add( AchievementID.SingleGameCombo40LaddoosWithoutAbility, new AchievementEntry( AchievementID.SingleGameCombo40LaddoosWithoutAbility, "Young Master", "Make a combo of 15 laddoos of any color without picking up any ability." ));
 				AchievementData.Add( AchievementID.SingleGameGet5LaddooBlasters, new AchievementEntry( AchievementID.SingleGameGet5LaddooBlasters, "Booom!", "Collect 5 laddoo blasters in a run." ));
 				AchievementData.Add( AchievementID.SingleGameGet5Doublets, new AchievementEntry( AchievementID.SingleGameGet5Doublets, "Doublet Bonanza", "Collect 5 doublets in a run." ));
+				AchievementData.Add( AchievementID.TotalGamePlayKalia, new AchievementEntry( AchievementID.TotalGamePlayKalia, "Kalia's Turn", "Play a run with Kalia." ));
 				
 				// Completions saved by earlier sessions.
 				foreach ( var entry in AchievementData.Values )
@@ -222,6 +223,7 @@ namespace TelriFen.Client
 			magnetCount = 0;
 			blasterCount = 0;
 			doubletCount = 0;
+			laddooCombos = new int[3];
 		}
 		
 		public void PowerUpCollectedStatus(bool status)
@@ -232,10 +234,6 @@ namespace TelriFen.Client
 		#endregion
 		
 		#region Event Handler
-		/// <summary>
-		/// TotalGamePlayKalia has no entry added in InitData, so this lookup needs that key to
-		/// exist.
-		/// </summary>
 		public void OnPlayedWithCharacter(string name)
 		{
 			if(name == "Kalia")

@@ -329,7 +329,7 @@ public class  ControllerX
 			currentBaseState=animator.GetCurrentAnimatorStateInfo(0);
 
 		if (!MainGameX.Instance.IsGameRunning) {
-			animator.SetBool (idlestate, true);
+			animator.SetBool ("Idle", true);
 				}
 
 		if (currentBaseState.nameHash == idlestate && MainGameX.Instance.IsGameRunning) {
@@ -608,7 +608,7 @@ public class  ControllerX
 			
 				if (isSliding == true) {
 						// A slide lasts 0.8 s, cut to 0.4 s when a jump is queued during it.
-						if (Now >= timeSlideStarted + 0.8f || (isJumping == true && Now >= timeSlideStarted + 0.4f)) {
+						if (Now >= timeSlideStarted + 0.8f || (startJumpWhenSlideEnds == true && Now >= timeSlideStarted + 0.4f)) {
 								collider.height = initialColliderHeight;
 								collider.center = new Vector3 (initialColliderCenterX, initialColliderCenterY, collider.center.z);
 								isSliding = false;
@@ -618,9 +618,10 @@ public class  ControllerX
 										startJumpWhenSlideEnds = false;
 								}
 						}
-						// A lane shift cancels the slide flag without restoring the collider
-						// shape.
+						// A lane shift cancels the slide and restores the collider shape.
 						if (OnshiftLeft == true || OnshiftRight == true) {
+								collider.height = initialColliderHeight;
+								collider.center = new Vector3 (initialColliderCenterX, initialColliderCenterY, collider.center.z);
 								isSliding = false;
 						}
 				}
@@ -890,9 +891,11 @@ public class  ControllerX
 			return;	
 		}
 			
+		// A jump asked for while sliding is queued and starts when the slide ends.
 		if (isSliding == true) {
 			
 			EndSlideNow ();
+			return;
 		}
 		
 		if (isJumping == false) {
@@ -919,9 +922,11 @@ public class  ControllerX
 				}
 
 		
+		// A slide asked for while jumping is queued and starts on landing.
 		if (isJumping == true) {
 
 			EndJumpNow ();
+			return;
 		}
 		
 		if (isSliding == false) {
@@ -959,11 +964,13 @@ public class  ControllerX
 						return;
 				}
 		
-		// Backdating by 0.5 s puts the jump past its peak so it lands sooner; a slide requested
-		// mid-jump is not queued here.
+		// Backdating by 0.5 s puts the jump past its peak so it lands sooner, and the queued slide
+		// then starts.
 		timeJumpStarted = Now - 0.5f;
 		
 		Core.Num.ClampLow (ref timeJumpStarted, 0);
+
+		startSlideWhenJumpEnds = true;
 	}
 	
 	void SetShiftTime()

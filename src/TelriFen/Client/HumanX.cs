@@ -566,7 +566,7 @@ namespace TelriFen.Client
         void StartBlinkingCarpet()
         {
             startBlinking = true;
-            BlinkCarpet();
+            humanscript.StartCoroutine(BlinkCarpet());
         }
         bool startBlinking;
 
@@ -622,7 +622,7 @@ namespace TelriFen.Client
 
         public void OnShieldDurationOver()
         {
-            if( Now >= timeShieldStart + Def.DurationShield)
+            if( Now >= timeShieldStart + Def.DurationShield - 0.1f)
             {
                 IsShieldAttached = false;
                 MainGameX.Instance.ShieldAbility(false, 0.0f);
@@ -650,7 +650,7 @@ namespace TelriFen.Client
 
         public void OnShieldSpeedBoostDurationOver()
         {
-			if( Now >= timeShieldSpeedBoostStart + Def.DurationShieldSpeedBoost)
+			if( Now >= timeShieldSpeedBoostStart + Def.DurationShieldSpeedBoost - 0.1f)
 			{
 				IsShieldSpeedBoostAttached = false;
 				MainGameX.Instance.ShieldSpeedBoostAbility(false, 0.0f);
@@ -700,6 +700,9 @@ namespace TelriFen.Client
                 // from activation time.
                 int laddomec = LadooMec.LaddoosCombo;
                 OnAttachMagnet();
+                // A combo below 4 starts no magnet, and so no carpet.
+                if (!IsMagnetAttached)
+                    return;
                 MainGameX.Instance.Controller.ActivateCarpet(true);
                 GameScreenX.objLaddoobooster.SetActive(false);
                 GameScreenX.objLifebooster.SetActive(false);
