@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using Core.Client;
 using Example;
@@ -36,6 +38,27 @@ namespace Client.Tests
             WorldX.Instance.PauseGame(false);
             ClientBoot.Run(0.5f);
             Assert.Equal(1, Time.timeScale);
+        }
+
+        [Fact]
+        public void AComponentScriptWithoutADefIsSkippedAndTheEntityStartsWithoutErrors()
+        {
+            var noDef = new GameObject("NoDef");
+            noDef.SetActive(false);
+            noDef.AddComponent<JumperScript>().JumperDef = null;
+            TextWriter console = Console.Error;
+            var log = new StringWriter();
+            Console.SetError(log);
+            try
+            {
+                noDef.SetActive(true);
+                ClientBoot.Run(0.2f);
+            }
+            finally
+            {
+                Console.SetError(console);
+            }
+            Assert.DoesNotContain("Exception", log.ToString());
         }
 
         [Fact]

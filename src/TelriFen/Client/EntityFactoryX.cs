@@ -92,6 +92,9 @@ namespace TelriFen.Client
 			// OnInitEnd
 			foreach (GameComponentScriptBase script in componentScripts)
 			{
+				// A script skipped above for its null def has no component.
+				if (script.GameComponentDef == null)
+					continue;
 				script.GameComponent.OnInitEnd();
 
 				// A component still at network id 0 after the server object is created is reported

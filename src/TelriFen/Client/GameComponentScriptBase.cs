@@ -49,8 +49,10 @@ namespace TelriFen.Client
 
 		public void OnDestroy()
 		{
-			// Destroying the script destroys the whole entity, not just this component.
-			GameComponent.DestroyFromUnity();
+			// Destroying the script destroys the whole entity, not just this component. A script
+			// with a null def never got one.
+			if (GameComponent != null)
+				GameComponent.DestroyFromUnity();
 		} 
 		#endregion
 	}
