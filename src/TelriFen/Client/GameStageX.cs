@@ -35,6 +35,9 @@ namespace TelriFen.Client
                     // stays local.
                     if (IdNetwork != 0)
                         Send(Msgs.SetGameStage, stage);
+                    // The other side does not echo it back, so a local Over is handled here.
+                    if (stage == GameStages.Over)
+                        OnStageOver();
                 }
             }
         }
