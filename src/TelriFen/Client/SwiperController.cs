@@ -33,6 +33,7 @@ public class SwiperController : BaseObjX
 	private float verticalVelocityMax;
 	private float verticalAcceleration;
 	private float timeLastUpdate;
+	private bool isUpdating;
 		
 	
 	public SwiperController(SwiperControllerScript script)
@@ -60,6 +61,9 @@ public class SwiperController : BaseObjX
 		ClientObj.ClientMain.InputSystem.OnPressDownEvent -= OnPressDownEvent;
 		ClientObj.ClientMain.InputSystem.OnPressReleaseEvent -= OnPressReleaseEvent;
 		ClientObj.ClientMain.InputSystem.OnPressMovementEvent -= OnPressMovementEvent;
+		// Init makes a new helper on the next enable.
+		if (Target != null)
+			UnityEngine.Object.Destroy(Target.gameObject);
 	}
 	
 	public void Init()
@@ -97,12 +101,21 @@ public class SwiperController : BaseObjX
 		ClientObj.ClientMain.InputSystem.OnPressDownEvent += OnPressDownEvent;
 		ClientObj.ClientMain.InputSystem.OnPressReleaseEvent += OnPressReleaseEvent;
 		ClientObj.ClientMain.InputSystem.OnPressMovementEvent += OnPressMovementEvent;
-		Timeline.AddEvent(UpdateController);
+		// One update chain, kept through a quick disable and enable.
+		if (!isUpdating)
+			Timeline.AddEvent(UpdateController);
+		isUpdating = true;
 
 	}
 
 	public float UpdateController()
 	{
+		// A disabled controller ends its update chain; the next Init starts it again.
+		if (!Script.enabled || !Script.gameObject.activeInHierarchy)
+		{
+			isUpdating = false;
+			return Done;
+		}
 		float now = Now;
 		// More than 8 seconds without a reset puts the target back on the runner.
 		if (now - timePossiblyStuckStarted > 8)
