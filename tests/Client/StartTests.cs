@@ -62,6 +62,20 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void SetOverEndsTheStageHereAndTheGameStartsAgainWithANewWorld()
+        {
+            WorldX world = WorldX.Instance;
+            bool over = false;
+            world.GameStage.OnOverEvent += () => over = true;
+            world.GameStage.SetOver();
+            ClientBoot.Run(2);
+            Assert.True(over);
+            Assert.NotSame(world, WorldX.Instance);
+            Assert.NotNull(GameObject.Find("Main Menu"));
+            Assert.DoesNotContain(ClientBoot.HudLines(), l => !l.StartsWith("FPS"));
+        }
+
+        [Fact]
         public void TheRingOpensAndClosesAndATabOpensItsPanel()
         {
             var ring = GameObject.Find("ChotaBheemMainMenuTests01").GetComponent<Animation>();
