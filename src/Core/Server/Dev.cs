@@ -74,13 +74,13 @@ namespace Core.Server
         [Conditional("DEBUG_HUD")]
         public void Text(string variable)
         {
-            Watch(variable, null, 5f);
+            Watch(variable, null, timeDefault);
         }
 
         [Conditional("DEBUG_HUD")]
         public void Watch(string variable)
         {
-            Watch(variable, null, 5f);
+            Watch(variable, null, timeDefault);
         }
 
         [Conditional("DEBUG_HUD")]
@@ -92,7 +92,7 @@ namespace Core.Server
         [Conditional("DEBUG_HUD")]
         public void Watch(string variable, object value)
         {
-            Watch(variable, value, 5);
+            Watch(variable, value, timeDefault);
         }
 
         [Conditional("DEBUG_HUD")]
@@ -223,7 +223,7 @@ namespace Core.Server
         [Conditional("DEBUG_LINES")]
         public void Point(Pos point)
         {
-            Line(point, point, DevColor.Yellow, 5, thicknessDefault);
+            Line(point, point, DevColor.Yellow, timeDefault, thicknessDefault);
         }
 
         [Conditional("DEBUG_LINES")]
@@ -241,13 +241,13 @@ namespace Core.Server
         [Conditional("DEBUG_LINES")]
         public void Line(Pos start, Pos end)
         {
-            Line(start, end, DevColor.Yellow, 5, thicknessDefault);
+            Line(start, end, DevColor.Yellow, timeDefault, thicknessDefault);
         }
 
         [Conditional("DEBUG_LINES")]
         public void Line(Pos start, Pos end, DevColor color)
         {
-            Line(start, end, color, 5, thicknessDefault);
+            Line(start, end, color, timeDefault, thicknessDefault);
         }
 
         [Conditional("DEBUG_LINES")]
