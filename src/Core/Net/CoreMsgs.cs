@@ -11,7 +11,7 @@ namespace Core.Net
     }
 
     /// <summary>
-    /// Subtypes of CoreMsgs.Dev. NetServer writes a log entry as a literal 1, which is Trace.
+    /// Subtypes of CoreMsgs.Dev. NetServer writes a log entry as Trace.
     /// </summary>
     public enum DevMsgs
     {

@@ -120,7 +120,7 @@ namespace Core.Server
             if (this.Everyone != null)
             {
                 this.Everyone.Write(CoreMsgs.Dev);
-                this.Everyone.Write(1);
+                this.Everyone.Write((int)DevMsgs.Trace);
                 this.Everyone.Write((int)severity);
                 // A null context is sent as 0.
                 uint context2 = 0; // I know semantically foolish, but simple.
