@@ -59,9 +59,9 @@ namespace Core.Net
             readerAutoTypes.Add(type, readfunc);
         }
 
-        void RegisterAutoType(Type type, WriteFunc readfunc)
+        void RegisterAutoType(Type type, WriteFunc writefunc)
         {
-            writerAutoTypes.Add(type, readfunc);
+            writerAutoTypes.Add(type, writefunc);
         }
 
         public void RegisterType(Type type, WriteFunc writefunc)
@@ -281,9 +281,9 @@ namespace Core.Net
             Type type = ReadType(reader);
             var list = Activator.CreateInstance(type) as System.Collections.IList;
 
-            int num = reader.ReadIntCompressed();
+            int count = reader.ReadIntCompressed();
             // A count of zero or less reads no items.
-            while (--num >= 0)
+            while (--count >= 0)
             {
                 Type itemtype = ReadType(reader);
                 list.Add(ReadObjectPrivate(itemtype, reader));
@@ -455,10 +455,10 @@ namespace Core.Net
             else if (b <= 252)
             {
                 // Example: tag 203 followed by byte 5 gives (203-201)*256+201+5 = 718.
-                uint b2 = (b - 201) * (uint)(byte.MaxValue + 1) + 201;
+                uint value = (b - 201) * (uint)(byte.MaxValue + 1) + 201;
 
-                b2 += reader.ReadByte();
-                return b2;
+                value += reader.ReadByte();
+                return value;
             }
             // 253 means uint16 value follows
             else if (b == 253)

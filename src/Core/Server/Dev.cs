@@ -115,14 +115,14 @@ namespace Core.Server
             entry.Variable = variable;
             entry.ValueDisplayed = value;
 
-            float now = Now + secondsExpires;
+            float timeExpires = Now + secondsExpires;
             if (entry.Dirty)
             {
-                entry.TimeExpires = now;
+                entry.TimeExpires = timeExpires;
             }
             else if (Math.Abs(entry.TimeExpires - (Now + secondsExpires)) >= updateRate * 2.0f)
             {
-                entry.TimeExpires = now;
+                entry.TimeExpires = timeExpires;
                 entry.Dirty = true;
             }
 
@@ -282,14 +282,14 @@ namespace Core.Server
             entry.Thickness = thicknessPixels;
 
             // Unlike watches, a line's expiry never gets earlier.
-            float now = Math.Max(entry.TimeExpires, Now + secondsExpires);
+            float timeExpires = Math.Max(entry.TimeExpires, Now + secondsExpires);
             if (entry.Dirty)
             {
-                entry.TimeExpires = now;
+                entry.TimeExpires = timeExpires;
             }
             else if (Math.Abs(entry.TimeExpires - (Now + secondsExpires)) >= updateRate * 2.0f)
             {
-                entry.TimeExpires = now;
+                entry.TimeExpires = timeExpires;
                 entry.Dirty = true;
             }
 

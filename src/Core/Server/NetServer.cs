@@ -123,12 +123,12 @@ namespace Core.Server
                 this.Everyone.Write((int)DevMsgs.Trace);
                 this.Everyone.Write((int)severity);
                 // A null context is sent as 0.
-                uint context2 = 0; // I know semantically foolish, but simple.
+                uint idContext = 0; // I know semantically foolish, but simple.
                 if (context != null)
                 {
-                    context2 = this.GetTraceContext(context);
+                    idContext = this.GetTraceContext(context);
                 }
-                this.Everyone.Write(context2);
+                this.Everyone.Write(idContext);
                 this.Everyone.Write(message);
             }
         }
