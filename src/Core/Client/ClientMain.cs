@@ -45,7 +45,7 @@ namespace Core.Client
         /// </summary>
         public float Now
         {
-            get { return (float)(stopwatch.ElapsedTicks / ticksPerSecond); }
+            get { return stopwatch.ElapsedTicks / ticksPerSecond; }
         }
 
         public void Update(float secondsElapsed)

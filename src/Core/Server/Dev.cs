@@ -205,7 +205,7 @@ namespace Core.Server
                 return;
             float now = this.Now;
             float deltaTime = now - this.timeFpsStart;
-            float fpsThisMeasurement = (float)this.countFrames / deltaTime;
+            float fpsThisMeasurement = this.countFrames / deltaTime;
 
             // Display feedback on the previous fps reading, so the user 
             // gets some impression of the effect of the last code change they made before making another.

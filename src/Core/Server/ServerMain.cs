@@ -51,7 +51,7 @@ namespace Core.Server
             {
                 // Seconds since construction, as a float, so precision drops the longer the server
                 // runs.
-                return (float)(stopwatch.ElapsedTicks / ticksPerSecond);
+                return stopwatch.ElapsedTicks / ticksPerSecond;
             }
         }
 
