@@ -427,8 +427,7 @@ namespace Core.Client
 		
 		public void UpdateLines()
 		{
-			var count = lines.Count;
-			if (count > 0)
+			if (lines.Count > 0)
 			{
 				var now = Now;
 				// Walking backwards keeps the indices of unvisited items valid across RemoveAt.

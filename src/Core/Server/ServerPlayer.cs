@@ -27,8 +27,7 @@ namespace Core.Server
         /// </summary>
         public static ServerPlayer CreatePlayerForInProcessServer(NetServer server)
         {
-            ServerPlayer player = new ServerPlayer(server);
-            return player;
+            return new ServerPlayer(server);
         }
 
         public void ReceiveMsgs(MsgProcessor msgProcessor)
