@@ -153,7 +153,7 @@ namespace TelriFen.Server
                     return time;
                 }
             }
-            return -1;
+            return Done;
         }
     }
 }
