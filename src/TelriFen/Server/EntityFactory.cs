@@ -29,9 +29,9 @@ namespace TelriFen.Server
 					component.Entity = entity;
 	            }
 	
-	            int num = entityParams.Components.Count;
+	            int componentCount = entityParams.Components.Count;
 	
-	            for (int i = 0; i < num; i++)
+	            for (int i = 0; i < componentCount; i++)
 	            {
 	                // Every component gets OnInitEnd before the position is set. OnEntityPlaced
 	                // runs afterwards, so the position is already available then.
@@ -41,7 +41,7 @@ namespace TelriFen.Server
 				// No message is sent, since the creator supplied this position.
 				entity.SetPos(entityParams.Pos, false);
 
-	            for (int i = 0; i < num; i++)
+	            for (int i = 0; i < componentCount; i++)
 	            {
 	                entity.Components[i].OnEntityPlaced(entityParams.Components[i]);
 	            }
