@@ -56,7 +56,7 @@ namespace TelriFen
             // A slow reflection scan only logs a warning; it does not fail.
             const long max = 500; // ms
             if (stopWatch.ElapsedMilliseconds > max)
-                Core.Log.PrimaryInstance.Warning((string)null, "MsgReceiver init took longer than expected:  ms: {0}   ticks: {1}", stopWatch.ElapsedMilliseconds, stopWatch.ElapsedTicks);
+                Core.Log.PrimaryInstance.Warning(null, "MsgReceiver init took longer than expected:  ms: {0}   ticks: {1}", stopWatch.ElapsedMilliseconds, stopWatch.ElapsedTicks);
 
             // Auto types are registered once, after the scan, as one list that may hold
             // duplicates.
