@@ -281,7 +281,7 @@ public class  ControllerX
 		}
 		if (MainGameX.Instance.IsGameOver) {
 			rigidbody.velocity=Vector3.zero;
-			return -1f;
+			return Done;
 
 		}
 
