@@ -181,11 +181,11 @@ namespace TelriFen.Client
 		
 		private void DestroyAchievements()
 		{
-			foreach( var treeObj in AchievementsUIObjs )
+			foreach( var achievementObj in AchievementsUIObjs )
 			{
 				// The list is not cleared here, so destroyed objects stay in it until the next
 				// rebuild adds more.
-				UnityEngine.Object.DestroyObject( treeObj );
+				UnityEngine.Object.DestroyObject( achievementObj );
 			} 
 		}
 
