@@ -82,10 +82,10 @@ namespace TelriFen.Client
 
         public bool ContainsKey(T1 key1, T2 key2)
         {
-            Dictionary<T2, T3> val1;
-            T3 val2;
+            Dictionary<T2, T3> dic2;
+            T3 val;
 
-            if (TryGetValue(key1, out val1) && val1.TryGetValue(key2, out val2))
+            if (TryGetValue(key1, out dic2) && dic2.TryGetValue(key2, out val))
                 return true;
 
             return false;
