@@ -42,7 +42,7 @@ public class LaddooScript : MonoBehaviour {
 			GameObject newladooeffects;
 			newladooeffects=(GameObject)Instantiate(ladooeffects, new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z+1.5f), Quaternion.identity);
 			gameObject.SetActive(false);
-			if(!TelriFen.Client.ControllerX.cartpetblatdiable)
+			if(!TelriFen.Client.ControllerX.carpetBlastDisable)
 			{
 
 				LadduCollectionTests.Instance.GetLaddoFromPlayer(collider.gameObject.transform.position,gameObject.tag);
@@ -81,7 +81,7 @@ public class LaddooScript : MonoBehaviour {
 	}
 	public void OnHitBlasterCollider(GameObject pfBlasterEffect){
 		// The shakeit flag stops a second blast from restarting the shake.
-		if(!shakeit&&!TelriFen.Client.ControllerX.cartpetblatdiable)
+		if(!shakeit&&!TelriFen.Client.ControllerX.carpetBlastDisable)
 		{
 			blastingeffect=pfBlasterEffect;
 			shakeit=true;

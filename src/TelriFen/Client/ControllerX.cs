@@ -531,7 +531,7 @@ public class  ControllerX
 		if (activate) {
 			timeFlyingStarted = Now;
 			isFlyingOnCarpet = true;
-			cartpetblatdiable = true;
+			carpetBlastDisable = true;
 		} else {
 			timeFlyingStarted = 0;
 			// Turning the carpet off starts a fall timed from now, which UpdateCurrentVelocity
@@ -539,11 +539,11 @@ public class  ControllerX
 			timeFallingStarted = Now;
 			isFlyingOnCarpet = false;
 			isFalling = true;
-			cartpetblatdiable = false;
+			carpetBlastDisable = false;
 		}
 	}
 
-	public static bool cartpetblatdiable = false;
+	public static bool carpetBlastDisable = false;
 
 	private void UpdateCurrentVelocity()
 	{
