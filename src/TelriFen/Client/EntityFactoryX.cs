@@ -9,8 +9,6 @@ using Core.Client;
 using UnityEngine;  
 using Network;  
 
-using TelriFen.Client;  
-
 namespace TelriFen.Client
 {
 	public static class EntityFactoryX

@@ -2,7 +2,6 @@ using Core;
 using TelriFen.Server;
 using UnityEngine;
 using System;
-using UnityEngine;
 
 namespace TelriFen.Client
 {
