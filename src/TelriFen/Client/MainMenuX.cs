@@ -76,29 +76,29 @@ namespace TelriFen.Client
 		public override void OnInitEnd()
 		{
 			base.OnInitEnd();
-			panelMainMenu = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("MainMenu");
-			panelStore = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("StorePanel");
-			panelAchievements = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("Achievements");
-			panelOptions = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("OptionsPanel");
-			panelGameResult = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("GameResult");
-			panelRevive = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("Revive");
-			panelLeaderboards = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("LeaderBoard");
-			panelCharacter = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("Character");
-			panelUpgrades = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("Upgrades");
-			panelCredits = (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("CreditsCenterPanel");
-			panelGameResultingame =  (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("GameResultPanel");
-			panelReviveingame =  (UIPanel)ComponentScript.GetComponentInChildrenRequired<UIPanel>("RevivePanel");
+			panelMainMenu = ComponentScript.GetComponentInChildrenRequired<UIPanel>("MainMenu");
+			panelStore = ComponentScript.GetComponentInChildrenRequired<UIPanel>("StorePanel");
+			panelAchievements = ComponentScript.GetComponentInChildrenRequired<UIPanel>("Achievements");
+			panelOptions = ComponentScript.GetComponentInChildrenRequired<UIPanel>("OptionsPanel");
+			panelGameResult = ComponentScript.GetComponentInChildrenRequired<UIPanel>("GameResult");
+			panelRevive = ComponentScript.GetComponentInChildrenRequired<UIPanel>("Revive");
+			panelLeaderboards = ComponentScript.GetComponentInChildrenRequired<UIPanel>("LeaderBoard");
+			panelCharacter = ComponentScript.GetComponentInChildrenRequired<UIPanel>("Character");
+			panelUpgrades = ComponentScript.GetComponentInChildrenRequired<UIPanel>("Upgrades");
+			panelCredits = ComponentScript.GetComponentInChildrenRequired<UIPanel>("CreditsCenterPanel");
+			panelGameResultingame =  ComponentScript.GetComponentInChildrenRequired<UIPanel>("GameResultPanel");
+			panelReviveingame =  ComponentScript.GetComponentInChildrenRequired<UIPanel>("RevivePanel");
 			// The trailing .gameObject throws if no object with this exact name is found in the
 			// scene.
 			MainmenuGameObject = GameObject.Find("ChotaBheemMainMenuTests01").gameObject;
 			// The revive cancel anchor, music, sound and tutorial panels sit inside other panels,
 			// so their parents must already be resolved.
-			panelcancelReviveReplay = (UIAnchor)panelMainMenu.GetComponentInChildrenRequired<UIAnchor>("Anchor - CenterRevive");
-			panelMusic =(UIPanel) panelOptions.GetComponentInChildrenRequired<UIPanel>("MusicPanel");
-			panelSound = (UIPanel)panelOptions.GetComponentInChildrenRequired<UIPanel>("SoundPanel");
-			panelTutorial = (UIPanel) panelOptions.GetComponentInChildrenRequired<UIPanel>("TutorialPanel");
+			panelcancelReviveReplay = panelMainMenu.GetComponentInChildrenRequired<UIAnchor>("Anchor - CenterRevive");
+			panelMusic = panelOptions.GetComponentInChildrenRequired<UIPanel>("MusicPanel");
+			panelSound = panelOptions.GetComponentInChildrenRequired<UIPanel>("SoundPanel");
+			panelTutorial = panelOptions.GetComponentInChildrenRequired<UIPanel>("TutorialPanel");
 			// PanelTutBtn and panelTutorial resolve to the same child panel.
-			PanelTutBtn	=	(UIPanel) panelOptions.GetComponentInChildrenRequired<UIPanel>("TutorialPanel");
+			PanelTutBtn	=	panelOptions.GetComponentInChildrenRequired<UIPanel>("TutorialPanel");
 		}
 		
 		/// <summary>
