@@ -429,8 +429,8 @@ namespace TelriFen.Client
 
 		public void ShowPlay()
 		{
-			GameObject gameResultPanel = panelMainMenu.gameObject.transform.FindChild("Anchor - Center").gameObject.transform.FindChild("MenuPanel").gameObject;
-			gameResultPanel.SetActive(true);
+			GameObject menuPanel = panelMainMenu.gameObject.transform.FindChild("Anchor - Center").gameObject.transform.FindChild("MenuPanel").gameObject;
+			menuPanel.SetActive(true);
 		}
 
 		public void DisableGameResult(bool show)
