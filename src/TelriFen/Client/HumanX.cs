@@ -698,7 +698,7 @@ namespace TelriFen.Client
             {
                 // The combo is read before OnAttachMagnet so the animation gets the combo value
                 // from activation time.
-                int laddomec = LadooMec.LaddoosCombo;
+                int laddooCombo = LadooMec.LaddoosCombo;
                 OnAttachMagnet();
                 // A combo below 4 starts no magnet, and so no carpet.
                 if (!IsMagnetAttached)
@@ -708,7 +708,7 @@ namespace TelriFen.Client
                 GameScreenX.objLifebooster.SetActive(false);
                 humanscript.ActiveCarpet(objCarpet);
                 BaseObjX.World.Achievements.OnActivateCarpet();
-                PaneManagerX.Instance.GameScreen.PlayLadooEatingAnimation(LadooMec.LaddooType.Orange, laddomec);
+                PaneManagerX.Instance.GameScreen.PlayLadooEatingAnimation(LadooMec.LaddooType.Orange, laddooCombo);
                 MainGameX.Instance.AudioManager.PlaySound(humanscript.ClipActivateCarpet);
             }
         }
