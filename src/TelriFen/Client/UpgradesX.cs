@@ -148,21 +148,21 @@ namespace TelriFen.Client
                     
                 }
             }
-            UISprite[] tick = upgradeItem.GetComponentsInChildren<UISprite>(true);
-            foreach (var label in tick)
+            UISprite[] sprites = upgradeItem.GetComponentsInChildren<UISprite>(true);
+            foreach (var sprite in sprites)
             {
-                if (label.name.Contains("tick"))
+                if (sprite.name.Contains("tick"))
                 {
                     // Sprite tickN is shown when N is at most the level. For example, level 3
                     // shows tick1 to tick3 and hides tick4 and tick5.
                     for (int i = 1; i <= 5; i++)
                     {
-                        if (label.name.Equals("tick" + i))
+                        if (sprite.name.Equals("tick" + i))
                         {
                             if (i <= (int)level)
-                                label.enabled = true;
+                                sprite.enabled = true;
                             else
-                                label.enabled = false;
+                                sprite.enabled = false;
                         }
                     
                     }
