@@ -460,10 +460,10 @@ namespace TelriFen.Client
                 if (!IsBlasterAttached)
                 {
                     IsBlasterAttached = true;
-                   GameObject obj;
-                    obj = Object.Instantiate(humanscript.PrefabBlasterCube, new Vector3(GameObject.transform.position.x, GameObject.transform.position.y, GameObject.transform.position.z + 10), Quaternion.identity) as GameObject;
+                   GameObject blasterCube;
+                    blasterCube = Object.Instantiate(humanscript.PrefabBlasterCube, new Vector3(GameObject.transform.position.x, GameObject.transform.position.y, GameObject.transform.position.z + 10), Quaternion.identity) as GameObject;
 
-                    obj.transform.parent = this.humanscript.gameObject.transform;
+                    blasterCube.transform.parent = this.humanscript.gameObject.transform;
 
                 }
                 OnAttachAbility(true);
@@ -550,9 +550,9 @@ namespace TelriFen.Client
             Debug.Log("magnetduration"+magnetduration);
             if( magnetduration/2 > 0)
             {
-                GameObject obj ;
-                obj = Object.Instantiate(humanscript.PrefabMagnetCube, new Vector3(GameObject.transform.position.x, GameObject.transform.position.y, GameObject.transform.position.z), Quaternion.identity) as GameObject;
-                obj.transform.parent = GameObject.transform;
+                GameObject magnetCube ;
+                magnetCube = Object.Instantiate(humanscript.PrefabMagnetCube, new Vector3(GameObject.transform.position.x, GameObject.transform.position.y, GameObject.transform.position.z), Quaternion.identity) as GameObject;
+                magnetCube.transform.parent = GameObject.transform;
                 LaddooMec.AddLaddoosOnAbility();
             
                 IsMagnetAttached = true;
