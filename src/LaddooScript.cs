@@ -39,8 +39,7 @@ public class LaddooScript : MonoBehaviour {
 
 	void OnTriggerEnter( Collider collider) {
 		if(collider.CompareTag("Hero")) {
-			GameObject newladooeffects;
-			newladooeffects=(GameObject)Instantiate(ladooeffects, new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z+1.5f), Quaternion.identity);
+			Instantiate(ladooeffects, new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z+1.5f), Quaternion.identity);
 			gameObject.SetActive(false);
 			if(!TelriFen.Client.ControllerX.cartpetblatdiable)
 			{
