@@ -47,8 +47,8 @@ public class GoldCoinScript : MonoBehaviour {
 		scriptRotate.gameObject.renderer.enabled = false;
 	}
 	
-	public void MoveTowardTarget(GameObject gameObject)
+	public void MoveTowardTarget(GameObject target)
 	{
-		Target = gameObject;
+		Target = target;
 	}
 }
