@@ -98,7 +98,7 @@ public class LadduCollectionTests : MonoBehaviour
     {
     }
     
-	public void GetLaddoFromPlayer(Vector3 cbPos, string ladduTag)
+	public void GetLaddoFromPlayer(Vector3 playerPos, string ladduTag)
 	{
 		// An unknown tag keeps the previous ladduSign, which is null until the first match.
 		if(ladduTag == "WhiteLaddoo")
@@ -116,15 +116,15 @@ public class LadduCollectionTests : MonoBehaviour
 
 		// The lane nearest to x (0, 2.5 or -2.5) is taken, so a pick between lanes still starts
 		// from one.
-		if(cbPos.x > -1.25f && cbPos.x < 1.25f)
+		if(playerPos.x > -1.25f && playerPos.x < 1.25f)
 		{
 			ladduSign.localPosition = ladduCenter;
 		}
-		else if(cbPos.x > 0)
+		else if(playerPos.x > 0)
 		{
 			ladduSign.localPosition = ladduRight;
 		}
-		else if(cbPos.x < 0)
+		else if(playerPos.x < 0)
 		{
 			ladduSign.localPosition = ladduLeft;
 		}
@@ -163,10 +163,10 @@ public class LadduCollectionTests : MonoBehaviour
     {
         // The ad appears one second after the call, and the coroutine means the caller does not
         // wait.
-        StartCoroutine(TestDelay(1f));
+        StartCoroutine(ShowAdmobAfter(1f));
     }
 
-    IEnumerator TestDelay(float time) 
+    IEnumerator ShowAdmobAfter(float time) 
     {
         yield return new WaitForSeconds(time);
         GoogleMobileAdsDemoScript.ref_GoogleMobileAd.ShowAdmob();
