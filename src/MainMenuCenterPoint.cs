@@ -67,7 +67,7 @@ public class MainMenuCenterPoint : MonoBehaviour
         optionsPanelInitialPos = optionsCentralPanel.transform.localPosition;
         achievementPanelInitialPos = achievementsCentralPanel.transform.localPosition;
         objLifeSaver.SetActive(false);
-        m_MenuAnim = GetComponent<Animation>() as Animation;
+        m_MenuAnim = GetComponent<Animation>();
 		if (m_MenuAnim)
 		{
 			m_MenuAnim.Stop();
@@ -274,7 +274,7 @@ public class MainMenuCenterPoint : MonoBehaviour
 	/// </summary>
 	public void CloseMainMenuTab()
 	{
-		m_MenuAnim = GetComponent<Animation>() as Animation;
+		m_MenuAnim = GetComponent<Animation>();
 		if(m_MenuAnim)
 		{
 			m_MenuAnim.Play(m_MenuClose.name);
@@ -283,7 +283,7 @@ public class MainMenuCenterPoint : MonoBehaviour
 
 	public void PlayDownMainMenu()
 	{
-		m_MenuAnim = GetComponent<Animation>() as Animation;
+		m_MenuAnim = GetComponent<Animation>();
 		if(m_MenuAnim)
 		{
 			m_MenuAnim.Play(m_MenuSectionEnter.name);
@@ -296,13 +296,13 @@ public class MainMenuCenterPoint : MonoBehaviour
 	/// </summary>
 	public void PlayExitandOverMainMenu()
 	{
-		m_MenuAnim = GetComponent<Animation>() as Animation;
+		m_MenuAnim = GetComponent<Animation>();
 		if(m_MenuAnim)
 		{
 			m_MenuAnim.Play(m_MenuSectionExit.name);
 		}
 		
-		m_MenuAnim = GetComponent<Animation>() as Animation;
+		m_MenuAnim = GetComponent<Animation>();
 		if(m_MenuAnim)
 		{
 			m_MenuAnim.PlayQueued(m_MenuOpen.name);
