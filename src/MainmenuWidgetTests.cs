@@ -131,12 +131,12 @@ public class MainmenuWidgetTests : UnityEngine.MonoBehaviour {
     
     public static void ToggleChotaBheemPlayerProfile(bool show) {
         // Unity's bool conversion also treats a destroyed instance as absent, not just a null one.
-        if ((bool)instance) {
-            if ((bool)instance.chotaBheemPlayerProfile) {
+        if (instance) {
+            if (instance.chotaBheemPlayerProfile) {
                 instance.chotaBheemPlayerProfile.SetActive(show);
             } else {
                 instance.chotaBheemPlayerProfile = UnityEngine.GameObject.Find("ChhotaBheem_PlayerProfiles");
-                if ((bool)instance.chotaBheemPlayerProfile) {
+                if (instance.chotaBheemPlayerProfile) {
                     instance.chotaBheemPlayerProfile.SetActive(show);
                 }
             }
@@ -144,12 +144,12 @@ public class MainmenuWidgetTests : UnityEngine.MonoBehaviour {
     }
     
     public static void ToggleKaliyaPlayerProfile(bool show) {
-        if ((bool)instance) {
-            if ((bool)instance.kaliaPlayerProfile) {
+        if (instance) {
+            if (instance.kaliaPlayerProfile) {
                 instance.kaliaPlayerProfile.SetActive(show);
             } else {
                 instance.kaliaPlayerProfile = UnityEngine.GameObject.Find("Kalia_PlayerProfiles");
-                if ((bool)instance.kaliaPlayerProfile) {
+                if (instance.kaliaPlayerProfile) {
                     instance.kaliaPlayerProfile.SetActive(show);
                 }
             }
@@ -157,12 +157,12 @@ public class MainmenuWidgetTests : UnityEngine.MonoBehaviour {
     }
     
     public static void ToggleRajuPlayerProfile(bool show) {
-        if ((bool)instance) {
-            if ((bool)instance.rajuPlayerProfile) {
+        if (instance) {
+            if (instance.rajuPlayerProfile) {
                 instance.rajuPlayerProfile.SetActive(show);
             } else {
                 instance.rajuPlayerProfile = UnityEngine.GameObject.Find("Raju_PlayerProfiles");
-                if ((bool)instance.rajuPlayerProfile) {
+                if (instance.rajuPlayerProfile) {
                     instance.rajuPlayerProfile.SetActive(show);
                 }
             }
@@ -178,14 +178,14 @@ public class MainmenuWidgetTests : UnityEngine.MonoBehaviour {
         ToggleRajuPlayerProfile(flag);
         // The background buttons follow the "Character" group and are never toggled when that
         // group cannot be found.
-        if ((bool)playerProfileGroup) {
+        if (playerProfileGroup) {
             playerProfileGroup.SetActive(flag);
             // Reached only after instance was used above, but Instance itself is not null-checked
             // here.
             Instance.ToggleUIButtons(flag);
         } else {
             playerProfileGroup = UnityEngine.GameObject.Find("Character");
-            if ((bool)playerProfileGroup) {
+            if (playerProfileGroup) {
                 playerProfileGroup.SetActive(flag);
                 Instance.ToggleUIButtons(flag);
             }
