@@ -197,8 +197,8 @@ public class MainmenuWidgetTests : UnityEngine.MonoBehaviour {
     /// some items switched and others not.
     /// </summary>
     private void ToggleUIButtons(bool flag) {
-        foreach (UnityEngine.GameObject obj2 in bgs) {
-            obj2.SetActive(flag);
+        foreach (UnityEngine.GameObject bg in bgs) {
+            bg.SetActive(flag);
         }       
         foreach (UISprite sprite in images) {
             sprite.enabled = flag;

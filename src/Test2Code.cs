@@ -11,11 +11,11 @@ public class Test2Code : MonoBehaviour
 
     private void Start()
     {
-        foreach (Transform transform in this.childs)
+        foreach (Transform child in this.childs)
         {
             // Passes the world position in as a direction, so the logged value is that position
-            // rotated by the transform's rotation.
-            Debug.Log(transform.TransformDirection(transform.position).ToString());
+            // rotated by the child's rotation.
+            Debug.Log(child.TransformDirection(child.position).ToString());
         }
     }
 }
