@@ -259,8 +259,8 @@ public class RevivePanelScript : MonoBehaviour {
 	void GetDaysPassed()
 	{
 		today = System.DateTime.Now;
-		var todayDate = startDate.ToString("yyyy-MM-dd");
-		var startDate1 = today.ToString("yyyy-MM-dd");
+		var startDay = startDate.ToString("yyyy-MM-dd");
+		var currentDay = today.ToString("yyyy-MM-dd");
 		// Dates are encoded as month*100+day, so a gap of one day gives 1 (Mar 5 to Mar 6, 306 to
 		// 305). Month ends give 70 to 73 (Jan 31 to Feb 1 is 201-131), and Dec 31 to Jan 1 gives
 		// -1130.
@@ -269,7 +269,7 @@ public class RevivePanelScript : MonoBehaviour {
 		var dayscount = dateone-startonedate;
 		// The same day adds one session; a new day adds that day's sessions to the week and month
 		// totals, then starts again at 1.
-		if(startDate1 == todayDate)
+		if(currentDay == startDay)
 		{
 			session_count = PlayerPrefs.GetInt("SessionCount");
 			session_count++;
