@@ -138,29 +138,29 @@ public class RevivePanelScript : MonoBehaviour {
 						else
 						{
 							
-							KiiObject  KiiObj2;
+							KiiObject  deviceData;
 							// The first match for this user is reused, so repeated runs update one
 							// Device_Data object instead of adding new ones.
 							if(result.Count != 0)
 							{
 								Debug.Log("found an existing object .... "+ user1);
-								KiiObj2 = result[0];
+								deviceData = result[0];
 							}
 							else
 							{
 								Debug.Log("no object in the backend, create a new one "+id);
-								KiiObj2 = user1.Bucket("Device_Data").NewKiiObject();
-								KiiObj2["user"] = user.ToString();
+								deviceData = user1.Bucket("Device_Data").NewKiiObject();
+								deviceData["user"] = user.ToString();
 								
 							}
-							KiiObj2["Current Score"] = MainGameX.Instance.GetScore().ToString();
-							KiiObj2["Current Laddoos"] = MainGameX.Instance.GetLadooScore();
-							KiiObj2 ["Total Laddoos"] = MainGameX.Instance.ProfileInfo.GetTotalLaddoosOverall().ToString();
-							KiiObj2["High Score"] = topScore.ToString();
-							KiiObj2["Session Time"] = MainGameX.Instance.TimerSession;
-							KiiObj2["Device ID"] = Device_Id;
-							KiiObj2 ["Date"] = DateTime.Now.ToString("MM/dd/yyyy");
-							KiiObj2.Save((obj,e2)=>{
+							deviceData["Current Score"] = MainGameX.Instance.GetScore().ToString();
+							deviceData["Current Laddoos"] = MainGameX.Instance.GetLadooScore();
+							deviceData ["Total Laddoos"] = MainGameX.Instance.ProfileInfo.GetTotalLaddoosOverall().ToString();
+							deviceData["High Score"] = topScore.ToString();
+							deviceData["Session Time"] = MainGameX.Instance.TimerSession;
+							deviceData["Device ID"] = Device_Id;
+							deviceData ["Date"] = DateTime.Now.ToString("MM/dd/yyyy");
+							deviceData.Save((obj,e2)=>{
 								Debug.Log(e2 == null ? "Saving score..." : "Saving score failed: " + e2);
 								});
 						}
