@@ -102,8 +102,8 @@ namespace Core.Net
             try
             {
                 ReadFunc readfunc;
-                // Find is an extension method that is not shown here. The null check assumes it
-                // returns null when the key is missing.
+                // Find (Core's Dictionary extension in Types.cs) returns null when the key is
+                // missing.
                 if ((readfunc = readerTypes.Find(type)) != null)
                     return readfunc(reader);
                 if ((readfunc = readerAutoTypes.Find(type)) != null)
